@@ -1,0 +1,17 @@
+using Analytics.Derivatives;
+using Analytics.Syntactic;
+using Analytics.Computation;
+
+namespace Analytics.Operators
+{
+	public abstract class GenericAbsoluteOperator<OperandType,ReturnType>: GenericUnaryOperator<OperandType,ReturnType>
+	{
+		/// <summary>
+		/// Fixes the unary kind to Absolute; sealed, so subclasses cannot change it.
+		/// </summary>
+		protected sealed override OperatorType GetOperatorType()
+		{
+			return OperatorType.Absolute;
+		}
+	}
+}

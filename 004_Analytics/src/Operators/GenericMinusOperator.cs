@@ -1,0 +1,17 @@
+using Analytics.Derivatives;
+using Analytics.Syntactic;
+using Analytics.Computation;
+
+namespace Analytics.Operators
+{
+	public abstract class GenericMinusOperator<OperandType,ReturnType>: GenericUnaryOperator<OperandType,ReturnType>
+	{
+		/// <summary>
+		/// Fixes the unary kind to Minus; subclasses supply only the operation.
+		/// </summary>
+		protected sealed override OperatorType GetOperatorType()
+		{
+			return OperatorType.Minus;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Analytics.Derivatives;
+using Analytics.Syntactic;
+using Analytics.Computation;
+
+
+namespace Analytics.Operators
+{
+	public abstract class GenericTildeOperator<OperandType,ReturnType>: GenericUnaryOperator<OperandType,ReturnType>
+	{
+		/// <summary>
+		/// Fixes the unary kind to Tilde; subclasses supply only the operation.
+		/// </summary>
+		protected sealed override OperatorType GetOperatorType()
+		{
+			return OperatorType.Tilde;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using Physics.Units;
+
+namespace Physics.Values
+{
+    public static class Constants
+    {
+        /// <summary>
+        /// Planck's constant h, in joule-seconds.
+        /// </summary>
+        public static readonly ScalarValue h = new ScalarValue(Units.Units.Joule*(Unit)Units.Units.Second, 6.6260689633e-34);
+
+    }
+}

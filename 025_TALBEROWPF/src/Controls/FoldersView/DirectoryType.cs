@@ -1,0 +1,33 @@
+namespace TALBERO.WPF.Controls.FoldersView
+{
+    /// <summary>
+    /// Директории верхнего уровня, применимые для ресурса
+    /// </summary>
+    public enum DirectoryType : byte
+    {
+        /// <summary>
+        /// Рабочий стол (C:/Users/Current/Desktop)
+        /// </summary>
+        Desctop = 0,
+        /// <summary>
+        /// Сетевое окружение (C:/Users/Current/AppData/Roaming/Microsoft/Windows/Network Shortcuts)
+        /// </summary>
+        Net,
+        /// <summary>
+        /// Диск (C:/)
+        /// </summary>
+        Disc,
+        /// <summary>
+        /// Одиночная папка (C:/Folder)
+        /// </summary>
+        Folder,
+        /// <summary>
+        /// Мой компьютер (Нетлогическая папка, все доступные диски внутри и только они)
+        /// </summary>
+        Computer,
+        /// <summary>
+        /// Сетевой компьютер (C:/Users/Current/AppData/Roaming/Microsoft/Windows/Network Shortcuts/Comp)
+        /// </summary>
+        NetComputer
+    }
+}
