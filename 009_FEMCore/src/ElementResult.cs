@@ -65,11 +65,8 @@ namespace FEM.Core
 		public ElementResult()
 		{ CreateResultData(); }
 
-		/// <summary>
-		/// This constructor skips CreateResultData, so results start as null.
-		/// </summary>
 		public ElementResult(ElementAssembly<BaseElements> edata)
-		{ elements = edata; }
+		{ elements = edata; CreateResultData(); }
 		#endregion
 
 		/// <summary>
@@ -150,7 +147,22 @@ namespace FEM.Core
 
 		public TemplateResult() : base() { }
 
-		public TemplateResult(ElementAssembly<ET> edata) : base ( edata as ElementAssembly<BaseElements> ) { }
+		public TemplateResult(ElementAssembly<ET> edata) : base ( ToBaseAssembly(edata) ) { }
+
+		/// <summary>
+		/// The same elements, nodes and normals as an assembly of base elements.
+		/// </summary>
+		protected static ElementAssembly<BaseElements> ToBaseAssembly(ElementAssembly<ET> edata)
+		{
+			ElementAssembly<BaseElements> result = edata as ElementAssembly<BaseElements>;
+			if (result == null && edata != null)
+			{
+				result = new ElementAssembly<BaseElements>(edata.AssemblyNodes, edata.AssemblyNormals);
+				for (int i = 0; i < edata.Count; i++)
+					result.Add(edata[i]);
+			}
+			return result;
+		}
 
 		public override BaseData CopyData()
 		{

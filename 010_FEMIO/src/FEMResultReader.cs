@@ -120,7 +120,7 @@ namespace FEM.IO
                 case ResultType.Tensor:
                     result = ReadTensor(reader, count);
                     break;
-                case ResultType.Unknown:
+                case ResultType.None:
                 default:
                     throw new DataTypeException(rtype);
             }

@@ -88,7 +88,7 @@ namespace FEM.IO
                 case ResultType.Tensor:
 					WriteTensor(writer, (TensorSurfaceResult)result);
                     break;
-                case ResultType.Unknown:
+                case ResultType.None:
                 default:
                     throw new DataTypeException(rtype);
             }

@@ -111,7 +111,7 @@ namespace FEM.IO
         protected bool BeginElementReading(TextReader reader, out int count, out SurfaceElementShape eshape)
         {
             count = 0;
-            eshape = SurfaceElementShape.Unknown;
+            eshape = SurfaceElementShape.None;
 
             // Block headers are not preceded by blank lines, so the next line is read directly. An
             // unrecognised shape name is still accepted here with a valid count.
@@ -128,7 +128,7 @@ namespace FEM.IO
         protected bool BeginResultReading(TextReader reader, out ResultType rtype, out string rname)
         {
             rname = string.Empty;
-            rtype = ResultType.Unknown;
+            rtype = ResultType.None;
             string line;
             bool result = BeginSectionReading(reader, "Values", out line);
             if (result)

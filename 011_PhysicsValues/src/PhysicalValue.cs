@@ -135,14 +135,14 @@ namespace Physics.Values
 
                 if (UnitConverter != null)
                 {
-                    _unit = UnitConverter.ConvertToString(unit, ref _error);
+                    _unit = UnitConverter.ConvertToString(unit, out _error);
                 }
                 else
                 {
                     _unit = unit.ToString();
                 }
 
-                // The converter reports errors through the ref string, not as an exception, so
+                // The converter reports errors through the out string, not as an exception, so
                 // they are raised here as ValueConversionException.
                 if (!string.IsNullOrEmpty(_error))
                 {
@@ -172,7 +172,7 @@ namespace Physics.Values
             // unit for null.
             if (UnitConverter != null)
             {
-                return UnitConverter.ConvertString(str, ref error);
+                return UnitConverter.ConvertString(str, out error);
             }
             else
             {

@@ -1,6 +1,5 @@
 using System.Linq;
 using Physics.Units;
-using Physics.Units.Systems;
 using Physics.Values;
 
 namespace Physics.Materials {
@@ -218,16 +217,16 @@ namespace Physics.Materials {
         #region Constructor
         public IsotropicSolid() : base() {
             
-            fRho = new ScalarValue(SI.CreateStandardUnit(Dimension.Mass/(Dimension.Length ^ 3)),1);
-            fC = new ScalarValue(SI.CreateStandardUnit(Dimension.Mass * (Dimension.Length ^ 2) * (Dimension.Time ^ -2) / Dimension.Temperature), 1);
-            fK = new ScalarValue(SI.CreateStandardUnit(Dimension.Mass * Dimension.Length * (Dimension.Time ^ -3) / Dimension.Temperature), 1);
+            fRho = new ScalarValue(Systems.SI.CreateStandardUnit(Dimension.Mass/(Dimension.Length ^ 3)),1);
+            fC = new ScalarValue(Systems.SI.CreateStandardUnit((Dimension.Length ^ 2) * (Dimension.Time ^ -2) / Dimension.Temperature), 1);
+            fK = new ScalarValue(Systems.SI.CreateStandardUnit(Dimension.Mass * Dimension.Length * (Dimension.Time ^ -3) / Dimension.Temperature), 1);
             // This must run after fRho, fC and fK are assigned, because GetAlpha reads all three.
             // With every input at 1, Alpha starts at 1.
             CalculateThermalDependant();
             // The default Poisson's ratio of 0.3 keeps 1 - 2*Nu nonzero in the elastic
             // conversions.
-            fNu = new ScalarValue(SI.CreateStandardUnit(Dimension.Dimensionless), 0.3);
-            fE = new ScalarValue(SI.CreateStandardUnit(Dimension.Mass/(Dimension.Length * (Dimension.Time ^ 2))),1);
+            fNu = new ScalarValue(Systems.SI.CreateStandardUnit(Dimension.Dimensionless), 0.3);
+            fE = new ScalarValue(Systems.SI.CreateStandardUnit(Dimension.Mass/(Dimension.Length * (Dimension.Time ^ 2))),1);
         }
         #endregion
     }

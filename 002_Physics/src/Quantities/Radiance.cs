@@ -117,8 +117,8 @@ namespace Physics.Quantities
 
     protected override Dimension GetDimension()
     {
-      // kg·s⁻², with time squared and no length factor.
-      return Dimension.Mass / (Dimension.Time ^ 2);
+      // kg·s⁻³, with no length factor.
+      return Dimension.Mass / (Dimension.Time ^ 3);
     }
   }
 

@@ -66,9 +66,9 @@ namespace Physics.Units
 	{
 		protected override Double GetDelta()
 		{
-			// 0 ºF ≈ 255.37 K, and one Fahrenheit degree is 5/9 kelvin, so 32 ºF lies 17.78 K
-			// higher at ≈ 273.15 K.
-			return 255.37;
+			// 0 ºF = 459.67·5/9 ≈ 255.372 K, and one Fahrenheit degree is 5/9 kelvin, so 32 ºF lies
+			// 17.78 K higher at 273.15 K.
+			return 459.67 * 5.0 / 9.0;
 		}
 		
 		protected override Double GetFactor()

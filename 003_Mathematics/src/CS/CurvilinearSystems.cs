@@ -433,7 +433,7 @@ namespace Mathematics.CS
         public override Tensor3D Metrics(Vector3D LocalPoint)
         {
             Vector3D l = Lame(LocalPoint);
-            return new Tensor3D(Functions.Square(l[0]), 0, 0, 0, Functions.Square(l[1]), 0, 0, 0, Functions.Square(l[2]));
+            return new Tensor3D(Functions.Square(l[1]), 0, 0, 0, Functions.Square(l[2]), 0, 0, 0, Functions.Square(l[3]));
         }
     }
     #endregion CurvilinearOrthogonalSystem

@@ -1,6 +1,5 @@
 using System;
 
-using Mathematics.FA;
 
 namespace Mathematics.LA
 {
@@ -502,6 +501,8 @@ namespace Mathematics.LA
 						t1 = m[j];
 						m[j] = m[k];
 						m[k] = t1;
+						// Multipliers of earlier steps stay in their rows when LU is m itself.
+						for (l = 0; l < j; l++) { mt = m[j][l]; m[j][l] = m[k][l]; m[k][l] = mt; }
 						rc[j] = k;
 						rcn++;
 					}

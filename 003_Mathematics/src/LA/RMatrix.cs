@@ -1,5 +1,4 @@
 using System;
-using Mathematics.CLAFuncs;
 using Mathematics.LA;
 using Mathematics.Fractions;
 

@@ -1,0 +1,55 @@
+using System;
+using Mathematics.CS;
+using Mathematics.LA;
+using Xunit;
+
+namespace Tests
+{
+    public class MathematicsTests
+    {
+        [Fact]
+        public void LinearSystemSolves()
+        {
+            double[][] a = { new double[] { 2, 1, -1 }, new double[] { -3, -1, 2 }, new double[] { -2, 1, 2 } };
+            double[] x;
+            Assert.True(LES.GaussPartialPivoting(a, new double[] { 8, -11, -3 }, out x));
+            Assert.Equal(new double[] { 2, 3, -1 }, Array.ConvertAll(x, v => Math.Round(v, 9)));
+        }
+
+        [Fact]
+        public void InverseWithRowSwapGivesIdentity()
+        {
+            Matrix a = new Matrix(new double[][] { new double[] { 1, 2, 3 }, new double[] { 2, 4, 7 }, new double[] { 3, 5, 2 } });
+            Matrix p = a * a.Inversed();
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    Assert.Equal(i == j ? 1 : 0, p.Data[i][j], 9);
+        }
+
+        [Fact]
+        public void PrincipalValuesOfSymmetricTensor()
+        {
+            STensor3D t = new STensor3D(2, 1, 2, 0, 0, 5);
+            STensor3D values;
+            Vector3D n1, n2, n3, n12, n13, n23;
+            Assert.True(STensor3D.PrincipalValues(t, 1e-12, out values, out n1, out n2, out n3, out n12, out n13, out n23));
+            Assert.Equal(5, values.X11, 9);
+            Assert.Equal(3, values.X22, 9);
+            Assert.Equal(1, values.X33, 9);
+        }
+
+        [Fact]
+        public void OblateSystemMetricsAreLameSquares()
+        {
+            OblateSpheroidalSystem s = new OblateSpheroidalSystem();
+            Vector3D p = new Vector3D(0.5, 0.3, 0.2);
+            Vector3D l = s.Lame(p);
+            Tensor3D g = s.Metrics(p);
+            Assert.Equal(l.X1 * l.X1, g[1, 1], 12);
+            Assert.Equal(l.X3 * l.X3, g[3, 3], 12);
+            Vector3D back = s.GlobalToLocal(s.LocalToGlobal(p));
+            Assert.Equal(p.X1, back.X1, 9);
+            Assert.Equal(p.X3, back.X3, 9);
+        }
+    }
+}
