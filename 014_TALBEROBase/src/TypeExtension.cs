@@ -86,7 +86,7 @@ namespace TALBERO.Base {
         /// <exception cref="InvalidOperationException">Метод завершился с исключением. Если свойство
         /// <see cref="Exception.InnerException"/> не равно <c>null</c>, то оно содержит подробности
         /// исключения.</exception>
-        public static object CreateInstance(this Type type, object[] arguments) {
+        public static object CreateInstance(this Type type, params object[] arguments) {
             try {
 				// Unlike the other overload, a null type is not checked first, so the exception
 				// raised by Activator gets wrapped too.

@@ -14,7 +14,7 @@ namespace TALBERO.Base
         /// <returns>
         /// An <see cref="object"/> class instance.
         /// </returns>
-        public static object CreateInstance(this Type type)
+        public static object CreateInstance(Type type)
         {
             if (type == null)
             {
@@ -44,7 +44,7 @@ namespace TALBERO.Base
         /// <returns>
         /// An <see cref="System.Object"/> class instance.
         /// </returns>
-        public static object CreateInstance(this Type type, object[] arguments)
+        public static object CreateInstance(Type type, params object[] arguments)
         {
             // There is no null check on type, so a null type fails inside the catch block while
             // building the message.

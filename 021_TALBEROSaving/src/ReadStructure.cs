@@ -1520,7 +1520,7 @@ namespace TALBERO.Saving
                 if (targetArray != null)
                 {
                     int[] indexes = refArray.Dimension.CreateIndexes();
-                    bool ended = refArray.ReferencesContainer.LongLength <= 0;
+                    bool ended = refArray.ReferencesContainer == null || refArray.ReferencesContainer.LongLength <= 0;
 
                     while (ended == false)
                     {

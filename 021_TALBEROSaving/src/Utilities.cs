@@ -78,10 +78,10 @@ namespace TALBERO.Saving
             StreamReaderType = typeof(StreamReader);
             // These are private fields of StreamReader looked up by name. If a runtime names them
             // differently, GetField returns null and the getters below throw on first use.
-            StreamReaderCharLenField = StreamReaderType.GetField("charLen", BindingFlags.Instance | BindingFlags.NonPublic);
-            StreamReaderCharPosField = StreamReaderType.GetField("charPos", BindingFlags.Instance | BindingFlags.NonPublic);
-            StreamReaderByteLenField = StreamReaderType.GetField("byteLen", BindingFlags.Instance | BindingFlags.NonPublic);
-            StreamReaderBytePosField = StreamReaderType.GetField("bytePos", BindingFlags.Instance | BindingFlags.NonPublic);
+            StreamReaderCharLenField = StreamReaderType.GetField("_charLen", BindingFlags.Instance | BindingFlags.NonPublic);
+            StreamReaderCharPosField = StreamReaderType.GetField("_charPos", BindingFlags.Instance | BindingFlags.NonPublic);
+            StreamReaderByteLenField = StreamReaderType.GetField("_byteLen", BindingFlags.Instance | BindingFlags.NonPublic);
+            StreamReaderBytePosField = StreamReaderType.GetField("_bytePos", BindingFlags.Instance | BindingFlags.NonPublic);
 
             unserializableTypes = new List<Type>();
             // This runs once per AppDomain inside the type initializer. An exception here would

@@ -6,13 +6,14 @@ namespace TALBERO.Base.Algorithms
     public enum SmoothMethod
     {
         /// <summary>
-        /// Members take implicit values 0 to 3, so inserting or reordering changes any stored
+        /// Members take implicit values 0 to 4, so inserting or reordering changes any stored
         /// integer value.
         /// </summary>
         Square,
         Triangle,
         Median,
-        Gaussian
+        Gaussian,
+        AverageArithmetic
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">The type of elements.</typeparam>
         /// <param name="arraySegment">The array segment.</param>
         /// <param name="value">The value.</param>
-        public static void Fill<T>(this ArraySegment<T> arraySegment, T value)
+        public static void Fill<T>(ArraySegment<T> arraySegment, T value)
         {
             // Writes through to the array underlying the segment, over indices Offset to Offset +
             // Count - 1.
@@ -113,7 +113,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">The type of elements.</typeparam>
         /// <param name="array">The array.</param>
         /// <param name="value">The value.</param>
-        public static void Fill<T>(this T[] array, T value)
+        public static void Fill<T>(T[] array, T value)
         {
             if (array == null)
                 throw new ArgumentNullException("array");
@@ -292,7 +292,7 @@ namespace TALBERO.Base.Algorithms
         /// </summary>
         /// <param name="arraySegment">Array segment.</param>
         /// <returns>Energy of the signal.</returns>
-        public static double Energy(this ArraySegment<double> arraySegment)
+        public static double Energy(ArraySegment<double> arraySegment)
         {
             // Sum of squares over the segment. An empty segment gives 0.
             double result = 0;
@@ -309,7 +309,7 @@ namespace TALBERO.Base.Algorithms
         /// </summary>
         /// <param name="array">Signal.</param>
         /// <returns>Energy of the signal.</returns>
-        public static double Energy(this double[] array)
+        public static double Energy(double[] array)
         {
             if (array == null)
             {
@@ -398,7 +398,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="array">An array.</param>
         /// <param name="index1">Index of first value in the collection.</param>
         /// <param name="index2">Index of second value in the collection.</param>
-        public static void Swap<T>(this T[] array, int index1, int index2)
+        public static void Swap<T>(T[] array, int index1, int index2)
         {
             if (array == null)
             {
@@ -419,7 +419,7 @@ namespace TALBERO.Base.Algorithms
         /// <returns>
         /// <c>true</c> if the sequences are equally; otherwise, <c>false</c>.
         /// </returns>
-        public static bool SequenceEqual(this IEnumerable<double> first, IEnumerable<double> second,
+        public static bool SequenceEqual(IEnumerable<double> first, IEnumerable<double> second,
             double delta)
         {
             if (first == null)
@@ -464,7 +464,7 @@ namespace TALBERO.Base.Algorithms
         /// <returns>
         /// <c>true</c> if the sequences are equally; otherwise, <c>false</c>.
         /// </returns>
-        public static bool SequenceContentEqual(this IList first, IList second)
+        public static bool SequenceContentEqual(IList first, IList second)
         {
             if (first == null)
             {
@@ -510,7 +510,7 @@ namespace TALBERO.Base.Algorithms
         /// <returns>
         /// <c>true</c> if the elements in both collection are hooked up; otherwise, <c>false</c>.
         /// </returns>
-        public static bool ContentEqual<T>(this IList<T> first, IList<T> second)
+        public static bool ContentEqual<T>(IList<T> first, IList<T> second)
         {
             // Order-insensitive, but duplicates are not counted, so {1, 1, 2} equals {1, 2, 2}.
             // Neither argument is checked for null.
@@ -549,7 +549,7 @@ namespace TALBERO.Base.Algorithms
         /// <returns>
         /// <c>true</c> if the instances are hooked up; otherwise, <c>false</c>.
         /// </returns>
-        public static bool IsSetEqual(this IList first, IList second)
+        public static bool IsSetEqual(IList first, IList second)
         {
             // Same multiset caveat as ContentEqual. The counts must match, but duplicate counts
             // are not compared.
@@ -584,7 +584,7 @@ namespace TALBERO.Base.Algorithms
         /// </summary>
         /// <typeparam name="T">Type of array element.</typeparam>
         /// <param name="data">Array.</param>
-        public static void SelfInverse<T>(this T[] data)
+        public static void SelfInverse<T>(T[] data)
         {
             // Reverses the array in place. For an odd length the middle element stays where it is.
             int middleIndex = data.Length / 2;
@@ -604,7 +604,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">Collection value type.</typeparam>
         /// <param name="data">The collection.</param>
         /// <returns></returns>
-        public static Nullable<T>[] ToNullable<T>(this IEnumerable<T> data)
+        public static Nullable<T>[] ToNullable<T>(IEnumerable<T> data)
             where T: struct
         {
             // The input is enumerated twice, once by Count and once by foreach.
@@ -628,7 +628,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="data">The array.</param>
         /// <param name="columnCount">The column count.</param>
         /// <returns>The item array.</returns>
-        public static T[,] ToTwoDimensional<T>(this T[] data, int columnCount)
+        public static T[,] ToTwoDimensional<T>(T[] data, int columnCount)
         {
             // Row-major. Trailing items that do not fill a whole row are dropped. For example, 7
             // items with 3 columns give 2 rows.
@@ -655,7 +655,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="columnCount">The column count.</param>
         /// <param name="elementSize">The size of one array element in bytes.</param>
         /// <returns>The item array.</returns>
-        public static T[,] ToTwoDimensional<T>(this T[] data, int columnCount, int elementSize)
+        public static T[,] ToTwoDimensional<T>(T[] data, int columnCount, int elementSize)
         {
             int rowCount = data.Length / columnCount;
             T[,] result = new T[rowCount, columnCount];
@@ -673,7 +673,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">The type of the array item.</typeparam>
         /// <param name="data">The array.</param>
         /// <returns></returns>
-        public static T[] ToOneDimensional<T>(this T[,] data)
+        public static T[] ToOneDimensional<T>(T[,] data)
         {
             // Enumerates in row-major order.
             return data.Cast<T>().ToArray();
@@ -688,7 +688,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="data">The array.</param>
         /// <param name="columnCount">The column count.</param>
         /// <returns>The item array.</returns>
-        public static T[][] To2DArray<T>(this T[] data, int columnCount)
+        public static T[][] To2DArray<T>(T[] data, int columnCount)
         {
             // Chunks into rows of columnCount. The last row can be shorter, so no item is dropped.
             return data.
@@ -704,7 +704,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">The type of the array item.</typeparam>
         /// <param name="data">The array.</param>
         /// <returns></returns>
-        public static T[] From2DArray<T>(this T[][] data)
+        public static T[] From2DArray<T>(T[][] data)
         {
             return data.SelectMany(x => x).ToArray();
         }

@@ -18,7 +18,7 @@ namespace TALBERO.Base.Units
         /// <exception cref="DivideByZeroException">
         /// Target <paramref name="frequency"/> parameter is equal to zero.
         /// </exception>
-        public static double Convert(Frequency frequencyUnit, Time timeUnit, double frequency)
+        public static double Convert(FrequencyUnit frequencyUnit, TimeUnit timeUnit, double frequency)
         {
             // Period is the reciprocal of frequency in base units. Division by a double zero gives
             // infinity rather than throwing.
@@ -35,7 +35,7 @@ namespace TALBERO.Base.Units
         /// <exception cref="DivideByZeroException">
         /// Target <paramref name="time"/> parameter is equal to zero.
         /// </exception>
-        public static double ConvertBack(Time timeUnit, Frequency frequencyUnit, double time)
+        public static double ConvertBack(TimeUnit timeUnit, FrequencyUnit frequencyUnit, double time)
         {
             // Frequency is the reciprocal of period in base units. A zero time gives infinity.
             return frequencyUnit.FromHerz(1 / timeUnit.ToSeconds(time));
