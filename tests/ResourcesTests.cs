@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using System.Resources;
 using Xunit;
 
@@ -8,14 +9,24 @@ namespace Tests
     public class ResourcesTests
     {
         [Theory]
-        [InlineData(typeof(TALBERO.Base.ClassManager), "TALBERO.Base.Resources", "EmptyName")]
-        [InlineData(typeof(TALBERO.Base.ClassManager), "TALBERO.Base.Properties.Resources", "Yes")]
-        [InlineData(typeof(TALBERO.Base.ClassManager), "TALBERO.Base.Units.UnitsResources", "CentimeterSymbol")]
-        [InlineData(typeof(TALBERO.Threading.ThreadProcessor), "TALBERO.Threading.ThreadingResources", "AbnormalTermination")]
-        public void EachResxHasItsBaseName(Type inAssembly, string baseName, string key)
+        [InlineData("TALBERO.Base", "TALBERO.Base.Resources", "EmptyName")]
+        [InlineData("TALBERO.Base", "TALBERO.Base.Properties.Resources", "Yes")]
+        [InlineData("TALBERO.Base", "TALBERO.Base.Units.UnitsResources", "CentimeterSymbol")]
+        [InlineData("TALBERO.Threading", "TALBERO.Threading.ThreadingResources", "AbnormalTermination")]
+        [InlineData("TALBERO.WPF", "TALBERO.WPF.UIResource", "IncorrectValue")]
+        [InlineData("TALBERO.WPF", "TALBERO.WPF.PropertyGrid.PropertyGridResource", "IncorrectValue")]
+        [InlineData("TALBERO.WPF", "TALBERO.WPF.Messages.MessagesResources", "Cancel")]
+        [InlineData("TALBERO.WPF", "TALBERO.WPF.Controls.FoldersView.FolderViewResource", "Desktop")]
+        [InlineData("TALBERO.Utilities", "TALBERO.Utilities.Resources", "Continue")]
+        public void EachResxHasItsBaseName(string assembly, string baseName, string key)
         {
-            ResourceManager manager = new ResourceManager(baseName, inAssembly.Assembly);
-            Assert.False(string.IsNullOrEmpty(manager.GetString(key, CultureInfo.InvariantCulture)));
+            using (ResourceReader reader = new ResourceReader(Assembly.Load(assembly).GetManifestResourceStream(baseName + ".resources")))
+            {
+                string type;
+                byte[] data;
+                reader.GetResourceData(key, out type, out data);
+                Assert.Equal("ResourceTypeCode.String", type);
+            }
         }
 
         [Fact]

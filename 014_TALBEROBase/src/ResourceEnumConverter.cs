@@ -55,11 +55,11 @@ namespace TALBERO.Base
         }
 
         /// <summary>
-        /// Text of the value by the converter its enum type declares.
+        /// Text of the value, in the user interface culture, by the converter its enum type declares.
         /// </summary>
         public static string ConvertToString(Enum value)
         {
-            return TypeDescriptor.GetConverter(value.GetType()).ConvertToString(value);
+            return TypeDescriptor.GetConverter(value.GetType()).ConvertToString(null, CultureInfo.CurrentUICulture, value);
         }
     }
 }

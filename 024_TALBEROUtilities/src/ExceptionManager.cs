@@ -209,8 +209,6 @@ namespace TALBERO.Utilities
             typeof(OutOfMemoryException),
             typeof(PrintSystemException),
             typeof(MissingSatelliteAssemblyException),
-            typeof(RemotingException),
-            typeof(ServerException),
             typeof(PolicyException),
             typeof(XmlSyntaxException),
             typeof(UnauthorizedAccessException),

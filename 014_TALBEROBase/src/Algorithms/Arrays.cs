@@ -292,7 +292,7 @@ namespace TALBERO.Base.Algorithms
         /// </summary>
         /// <param name="arraySegment">Array segment.</param>
         /// <returns>Energy of the signal.</returns>
-        public static double Energy(ArraySegment<double> arraySegment)
+        public static double Energy(this ArraySegment<double> arraySegment)
         {
             // Sum of squares over the segment. An empty segment gives 0.
             double result = 0;
@@ -309,7 +309,7 @@ namespace TALBERO.Base.Algorithms
         /// </summary>
         /// <param name="array">Signal.</param>
         /// <returns>Energy of the signal.</returns>
-        public static double Energy(double[] array)
+        public static double Energy(this double[] array)
         {
             if (array == null)
             {
@@ -419,7 +419,7 @@ namespace TALBERO.Base.Algorithms
         /// <returns>
         /// <c>true</c> if the sequences are equally; otherwise, <c>false</c>.
         /// </returns>
-        public static bool SequenceEqual(IEnumerable<double> first, IEnumerable<double> second,
+        public static bool SequenceEqual(this IEnumerable<double> first, IEnumerable<double> second,
             double delta)
         {
             if (first == null)
@@ -549,7 +549,7 @@ namespace TALBERO.Base.Algorithms
         /// <returns>
         /// <c>true</c> if the instances are hooked up; otherwise, <c>false</c>.
         /// </returns>
-        public static bool IsSetEqual(IList first, IList second)
+        public static bool IsSetEqual(this IList first, IList second)
         {
             // Same multiset caveat as ContentEqual. The counts must match, but duplicate counts
             // are not compared.
@@ -604,7 +604,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">Collection value type.</typeparam>
         /// <param name="data">The collection.</param>
         /// <returns></returns>
-        public static Nullable<T>[] ToNullable<T>(IEnumerable<T> data)
+        public static Nullable<T>[] ToNullable<T>(this IEnumerable<T> data)
             where T: struct
         {
             // The input is enumerated twice, once by Count and once by foreach.
@@ -628,7 +628,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="data">The array.</param>
         /// <param name="columnCount">The column count.</param>
         /// <returns>The item array.</returns>
-        public static T[,] ToTwoDimensional<T>(T[] data, int columnCount)
+        public static T[,] ToTwoDimensional<T>(this T[] data, int columnCount)
         {
             // Row-major. Trailing items that do not fill a whole row are dropped. For example, 7
             // items with 3 columns give 2 rows.
@@ -655,7 +655,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="columnCount">The column count.</param>
         /// <param name="elementSize">The size of one array element in bytes.</param>
         /// <returns>The item array.</returns>
-        public static T[,] ToTwoDimensional<T>(T[] data, int columnCount, int elementSize)
+        public static T[,] ToTwoDimensional<T>(this T[] data, int columnCount, int elementSize)
         {
             int rowCount = data.Length / columnCount;
             T[,] result = new T[rowCount, columnCount];
@@ -673,7 +673,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">The type of the array item.</typeparam>
         /// <param name="data">The array.</param>
         /// <returns></returns>
-        public static T[] ToOneDimensional<T>(T[,] data)
+        public static T[] ToOneDimensional<T>(this T[,] data)
         {
             // Enumerates in row-major order.
             return data.Cast<T>().ToArray();
@@ -688,7 +688,7 @@ namespace TALBERO.Base.Algorithms
         /// <param name="data">The array.</param>
         /// <param name="columnCount">The column count.</param>
         /// <returns>The item array.</returns>
-        public static T[][] To2DArray<T>(T[] data, int columnCount)
+        public static T[][] To2DArray<T>(this T[] data, int columnCount)
         {
             // Chunks into rows of columnCount. The last row can be shorter, so no item is dropped.
             return data.
@@ -704,7 +704,7 @@ namespace TALBERO.Base.Algorithms
         /// <typeparam name="T">The type of the array item.</typeparam>
         /// <param name="data">The array.</param>
         /// <returns></returns>
-        public static T[] From2DArray<T>(T[][] data)
+        public static T[] From2DArray<T>(this T[][] data)
         {
             return data.SelectMany(x => x).ToArray();
         }

@@ -64,7 +64,7 @@ namespace TALBERO.WPF.PropertyGrid
       /// </summary>
       private void objectPropertyWrapper_ObjectRemoved(object sender, AttachObjectChangedEventArgs e)
       {
-         System.Collections.Generic.List<PropertyGrid.Item> ToRemove = new System.Collections.Generic.List<PropertyGrid.Item>();
+         System.Collections.Generic.List<Item> ToRemove = new System.Collections.Generic.List<Item>();
          foreach (Item item in Items)
          {
             Property prop = item as Property;
@@ -80,7 +80,7 @@ namespace TALBERO.WPF.PropertyGrid
                PropertyCategory propCat = item as PropertyCategory;
                if (propCat != null)
                {
-                  System.Collections.Generic.List<PropertyGrid.Item> localToRemove = new System.Collections.Generic.List<PropertyGrid.Item>();
+                  System.Collections.Generic.List<Item> localToRemove = new System.Collections.Generic.List<Item>();
                   foreach (Item itemProp in propCat.Items)
                   {
                      Property propItem = itemProp as Property;

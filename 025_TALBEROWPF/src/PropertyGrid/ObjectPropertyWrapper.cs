@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using TALBERO.Base;
-using TALBERO.Data;
 
 namespace TALBERO.WPF.PropertyGrid
 {

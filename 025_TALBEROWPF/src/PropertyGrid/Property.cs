@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Reflection;
 using System.Windows;
 using System.Linq.Expressions;
-using TALBERO.WPF;
+using TALBERO.Base;
 using System.ComponentModel.DataAnnotations;
 using TALBERO.WPF.Validators;
 using ValidationResult = System.Windows.Controls.ValidationResult;

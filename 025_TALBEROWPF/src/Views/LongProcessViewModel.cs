@@ -185,7 +185,7 @@ namespace TALBERO.WPF.Views
       {
          // Set on the worker thread, so timing is measured from when the work actually starts.
          StartTime = DateTime.Now;
-         e.Result = process.Process();
+         e.Result = process.Run();
          // Cancellation is only recorded after Process returns; the worker cannot interrupt it.
          e.Cancel = backgroundWorker.CancellationPending;
       }

@@ -8,7 +8,7 @@ namespace TALBERO.WPF.Controls.FoldersView
         /// <summary>
         /// Рабочий стол (C:/Users/Current/Desktop)
         /// </summary>
-        Desctop = 0,
+        Desktop = 0,
         /// <summary>
         /// Сетевое окружение (C:/Users/Current/AppData/Roaming/Microsoft/Windows/Network Shortcuts)
         /// </summary>
@@ -16,7 +16,7 @@ namespace TALBERO.WPF.Controls.FoldersView
         /// <summary>
         /// Диск (C:/)
         /// </summary>
-        Disc,
+        Drive,
         /// <summary>
         /// Одиночная папка (C:/Folder)
         /// </summary>
@@ -28,6 +28,10 @@ namespace TALBERO.WPF.Controls.FoldersView
         /// <summary>
         /// Сетевой компьютер (C:/Users/Current/AppData/Roaming/Microsoft/Windows/Network Shortcuts/Comp)
         /// </summary>
-        NetComputer
+        NetComputer,
+        /// <summary>
+        /// Мои документы (C:/Users/Current/Documents)
+        /// </summary>
+        MyDocuments
     }
 }

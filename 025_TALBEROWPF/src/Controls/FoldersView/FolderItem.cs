@@ -167,14 +167,14 @@ namespace TALBERO.WPF.Controls.FoldersView
                 uri += "Images/computer.ico";
             else if (DirectoryType == DirectoryType.Desktop)
                 uri += "Images/desktop.ico";
-            else if (DirectoryType == DirectoryType.Disc)
+            else if (DirectoryType == DirectoryType.Drive)
                 uri += "Images/disc.ico";
             else if (DirectoryType == DirectoryType.Net)
                 uri += "Images/net.ico";
             else
                 uri += "Images/folder.ico";
             // Any type not listed above gets the folder icon.
-            return new Uri(uri, UriKind.Relative);
+            return new Uri("pack://application:,,,/TALBERO.WPF;component/" + uri, UriKind.Absolute);
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace TALBERO.WPF.Controls.FoldersView
             List<string> directories = GetShareFolders(Text);
             foreach (string folder in directories)
             {
-                string path = @"\\\\" + Text + @"\" + folder; 
+                string path = @"\\" + Text + @"\" + folder; 
                 FolderItem item = new FolderItem(folder, path);
                 item.Items.Add(new FolderItem("", item.Path));
                 Items.Add(item);

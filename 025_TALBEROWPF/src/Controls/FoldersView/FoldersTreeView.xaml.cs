@@ -319,7 +319,7 @@ namespace TALBERO.WPF.Controls.FoldersView
       {
          foreach (string fol in folders)
          {
-            string nameFol2 = @"\\\\" + item.Text + @"\" + fol;
+            string nameFol2 = @"\\" + item.Text + @"\" + fol;
             FolderItem newit = new FolderItem(fol, nameFol2);
             newit.Items.Add(new FolderItem("", newit.Path));
             item.Items.Add(newit);
