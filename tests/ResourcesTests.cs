@@ -18,6 +18,8 @@ namespace Tests
         [InlineData("TALBERO.WPF", "TALBERO.WPF.Messages.MessagesResources", "Cancel")]
         [InlineData("TALBERO.WPF", "TALBERO.WPF.Controls.FoldersView.FolderViewResource", "Desktop")]
         [InlineData("TALBERO.Utilities", "TALBERO.Utilities.Resources", "Continue")]
+        [InlineData("TALBERO.Data", "TALBERO.Data.Resources", "MeterUnit")]
+        [InlineData("TALBERO.Data", "TALBERO.Data.DataResources", "No")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)
         {
             using (ResourceReader reader = new ResourceReader(Assembly.Load(assembly).GetManifestResourceStream(baseName + ".resources")))

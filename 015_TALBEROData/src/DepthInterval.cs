@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
 using TALBERO.Base.Structures;
+using Range = TALBERO.Base.Structures.Range;
 using TALBERO.Base.Units;
 using TALBERO.WPF.Bindings;
 

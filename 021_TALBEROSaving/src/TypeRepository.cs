@@ -69,7 +69,10 @@ namespace TALBERO.Saving
       int res = 0;
 
       try {
-        Type[] allTypes = a.GetTypes();
+        Type[] allTypes;
+        // An assembly with types that cannot be loaded (their base comes from an assembly the
+        // process lacks) still gives the types that load.
+        try { allTypes = a.GetTypes(); } catch(ReflectionTypeLoadException e) { allTypes = Array.FindAll(e.Types, t => t != null); }
       
         if(allTypes != null) {
           // Sorting by short name fixes which type wins a name clash: the first one kept stays,
@@ -77,8 +80,8 @@ namespace TALBERO.Saving
           Array.Sort(allTypes, TypeMore);
           
           for(int i = 0, tot = allTypes.Length; i < tot; i++) {
-            // A failure on a single type skips only that type. A failure in GetTypes skips the
-            // whole assembly, which is still marked as used afterwards.
+            // A failure on a single type skips only that type. Any other failure in GetTypes skips
+            // the whole assembly, which is still marked as used afterwards.
             try {
               Type t = allTypes[i];
               

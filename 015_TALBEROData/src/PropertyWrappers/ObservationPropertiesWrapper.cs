@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using TALBERO.Base;
 using TALBERO.WPF.Controls;
 using TALBERO.WPF.PropertyGrid;
-using TALBERO.WPF.Behaviors;
 using TALBERO.WPF.Bindings;
 using System.Xml.Serialization;
 using System.Linq.Expressions;

@@ -2,6 +2,7 @@ using System;
 using TALBERO.WPF.Validators;
 using System.ComponentModel.DataAnnotations;
 using TALBERO.Base.Structures;
+using Range = TALBERO.Base.Structures.Range;
 
 namespace TALBERO.Data.Validation
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using TALBERO.Base.Cg;
 using TALBERO.WPF.ViewModels;
 using TALBERO.WPF.Views;
 using TALBERO.Data;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using TALBERO.WPF.ViewModels;
 using System.Linq.Expressions;
 using TALBERO.Base;
-using TALBERO.WPF.Interfaces;
 
 namespace TALBERO.Data.View
 {

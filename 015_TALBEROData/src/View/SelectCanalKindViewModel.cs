@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using TALBERO.Base;
-using TALBERO.WPF.Annotations;
 using TALBERO.WPF.ViewModels;
 
 namespace TALBERO.Data.View
