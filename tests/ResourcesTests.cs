@@ -20,6 +20,7 @@ namespace Tests
         [InlineData("TALBERO.Utilities", "TALBERO.Utilities.Resources", "Continue")]
         [InlineData("TALBERO.Data", "TALBERO.Data.Resources", "MeterUnit")]
         [InlineData("TALBERO.Data", "TALBERO.Data.DataResources", "No")]
+        [InlineData("MATPAD", "MATPAD.MATPADResources", "Density")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)
         {
             using (ResourceReader reader = new ResourceReader(Assembly.Load(assembly).GetManifestResourceStream(baseName + ".resources")))
@@ -35,6 +36,13 @@ namespace Tests
         public void PhysicsResourceLoads()
         {
             ResourceManager manager = new ResourceManager("Physics.PhysicsResource", typeof(Physics.Units.Unit).Assembly);
+            Assert.NotNull(manager.GetResourceSet(CultureInfo.InvariantCulture, true, false));
+        }
+
+        [Fact]
+        public void MatpadPropertiesResourcesLoads()
+        {
+            ResourceManager manager = new ResourceManager("MATPAD.Properties.Resources", Assembly.Load("MATPAD"));
             Assert.NotNull(manager.GetResourceSet(CultureInfo.InvariantCulture, true, false));
         }
     }
