@@ -256,7 +256,7 @@ namespace TALBERO.Reading
             }
 
             // The wait message is closed after ProcessClosed listeners have run.
-            Utils.WaitMessage.Close();
+            WPF.Utils.WaitMessage.Close();
 		}
 
 		private void OnWriteProtocolErrorEvent(object sender, IOExceptionEventArgs e)

@@ -1,6 +1,4 @@
-using TALBERO.Data.Parameters;
 using TALBERO.Reading.Templates;
-using TALBERO.Data.Tables;
 
 namespace TALBERO.Reading
 {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using TALBERO.Base;
 using TALBERO.Tmpl;
-using TALBERO.Tmpl.Formats;
 
 namespace TALBERO.Reading {
 

@@ -1,6 +1,7 @@
 using TALBERO.Base;
 using TALBERO.Data;
 using TALBERO.Threading;
+using ProcessStatus = TALBERO.Threading.ProcessStatus;
 using System.Collections.Generic;
 using System;
 using System.Text;

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using TALBERO.Data;
 using TALBERO.Base;
 using TALBERO.Threading;
+using ProcessStatus = TALBERO.Threading.ProcessStatus;
 
 namespace TALBERO.Reading
 {

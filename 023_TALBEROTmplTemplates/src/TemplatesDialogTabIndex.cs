@@ -11,5 +11,10 @@ namespace TALBERO.Tmpl.Templates
     {
         Canal2DParameters = 0,
         AdditionalParameters = 1,
+        // Names the pages use: the 2-D channel kinds page opens the channels tab, the parameters
+        // import and export pages the additional parameters tab.
+        Export = Canal2DParameters,
+        MakeTemplate = AdditionalParameters,
+        SavedTemplates = AdditionalParameters,
     }
 }
