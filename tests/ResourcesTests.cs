@@ -20,6 +20,10 @@ namespace Tests
         [InlineData("TALBERO.Utilities", "TALBERO.Utilities.Resources", "Continue")]
         [InlineData("TALBERO.Data", "TALBERO.Data.Resources", "MeterUnit")]
         [InlineData("TALBERO.Data", "TALBERO.Data.DataResources", "No")]
+        [InlineData("TALBERO.Reading", "TALBERO.Reading.DataLoadResources", "DataFileNotLoadedReason_Canceled")]
+        [InlineData("TALBERO.Reading", "TALBERO.Reading.ParametersLoad.ParametersLoadResource", "Value")]
+        [InlineData("TALBERO.Tmpl", "TALBERO.Tmpl.Templates.TemplateResource", "TemplatesXmlFileName")]
+        [InlineData("TALBERO.Writing", "TALBERO.Writing.ExportDataResource", "CanalsNotSelected")]
         [InlineData("MATPAD", "MATPAD.MATPADResources", "Density")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)
         {

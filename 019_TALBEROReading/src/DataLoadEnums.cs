@@ -82,6 +82,11 @@ namespace TALBERO.Reading
     /// <summary>
     /// Формат может точно определить формат данных.
     /// </summary>
-    Sure
+    Sure,
+    // The names the format loaders answer with: the content fits and so does the extension (Sure),
+    // the content fits but the extension does not (Possible), the content does not fit (Impossible).
+    RecommendedFormat = Sure, NoSuchFormat = Possible, FalseFormat = Impossible,
+    Yes = Sure, No = Possible, Failed = Impossible,
+    SecondTargetProvider = Sure, TargetProvider = Possible, Unknown = Impossible
   }
 }

@@ -9,6 +9,8 @@ namespace TALBERO.Reading
   {
     NoCorrection,
     Correction,
-    Filling
+    Filling,
+    // The names the format loaders use: the depths were bad and are corrected, or filled.
+    Bad = Correction, Correct = Correction, Fill = Filling
   }
 }

@@ -69,7 +69,7 @@ namespace TALBERO.Tmpl.Templates
 				var templates = TemplatesViewModel.LoadTemplates(dlg.FileName);
 
 				// An empty or unreadable file only produces a warning, and nothing is imported.
-				if (templates.Count() == 0)
+				if (templates == null || templates.Count() == 0)
 				{
 					MessageBoxExt.ShowWarning(string.Format(TemplateResource.LoadTemplatesNotExist, dlg.FileName));
 					return;

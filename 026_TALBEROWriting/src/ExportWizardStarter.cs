@@ -12,9 +12,9 @@ namespace TALBERO.Writing {
             var exportWindowFilter = CreateFilesFilterExtension(processList);
             var saveFileDialog = new SaveFileDialog {Filter = exportWindowFilter};
             if (saveFileDialog.ShowDialog() != true) return;
-            // FilterIndex starts at 1, and the filter string is built in processList order, so
-            // subtracting one picks the matching process.
-            var filterIndex = saveFileDialog.FilterIndex - 1;
+            // The filter string is built in processList order, and one process's filter may hold
+            // several description|pattern pairs.
+            var filterIndex = ProcessIndexOfFilter(processList, saveFileDialog.FilterIndex);
             // The file name is applied only after the wizard is confirmed, so cancelling leaves
             // the process untouched.
             if (filterIndex < 0 || filterIndex >= processList.Count || !DoWizard(processList[filterIndex])) return;
@@ -73,6 +73,18 @@ namespace TALBERO.Writing {
         /// Joins each process filter with "|", which is the separator SaveFileDialog expects
         /// between filter pairs. For example "A|*.a" and "B|*.b" become "A|*.a|B|*.b".
         /// </summary>
+        /// <summary>
+        /// The process whose filter holds the 1-based filter pair index, or -1.
+        /// </summary>
+        private static int ProcessIndexOfFilter(IList<ExportProcess> processList, int filterIndex) {
+            for (int i = 0; i < processList.Count; i++) {
+                filterIndex -= processList[i].Filter.Split('|').Length / 2;
+                if (filterIndex <= 0)
+                    return i;
+            }
+            return -1;
+        }
+
         private static string CreateFilesFilterExtension(IList<ExportProcess> processList) {
             var exportWindowFilter=String.Empty;
             foreach (var exportProcess in processList) {

@@ -10,5 +10,8 @@ namespace TALBERO.Reading.ParametersLoad
     Value,
     Units,
     Description,
+    // The names the format pages use: a mnemonic or text column names the parameter, a numeric one
+    // holds its value, a parameter's long name describes it.
+    Mnemonic = ID, Text = ID, Numeric = Value, Parameter = Description,
   }
 }

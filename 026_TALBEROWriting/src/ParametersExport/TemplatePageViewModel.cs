@@ -198,7 +198,7 @@ namespace TALBERO.Writing.ParametersExport
                 {
                     var dlg = new DefaultObservationDialog(observations);
                     dlg.ShowDialog();
-                    if (dlg.DialogResult.Value)
+                    if (dlg.DialogResult == true)
                     {
                         DefaultObservation = dlg.SelectedObservation;
                     }
