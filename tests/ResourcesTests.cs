@@ -25,6 +25,7 @@ namespace Tests
         [InlineData("TALBERO.Tmpl", "TALBERO.Tmpl.Templates.TemplateResource", "TemplatesXmlFileName")]
         [InlineData("TALBERO.Writing", "TALBERO.Writing.ExportDataResource", "CanalsNotSelected")]
         [InlineData("MATPAD", "MATPAD.MATPADResources", "Density")]
+        [InlineData("WLDUI", "WLDUI.WLDUIResource", "PalettBrush_Light")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)
         {
             using (ResourceReader reader = new ResourceReader(Assembly.Load(assembly).GetManifestResourceStream(baseName + ".resources")))

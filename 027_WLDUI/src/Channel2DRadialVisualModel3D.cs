@@ -3,10 +3,10 @@ using System.Windows;
 using TALBERO;
 using TALBERO.Data;
 using TALBERO.WPF;
+using TALBERO.Base;
 using HelixToolkit.Wpf;
 using Mathematics;
 using Mathematics.LA;
-using Mathematics.Geometry;
 
 using System;
 using FEM.Core;

@@ -4,10 +4,10 @@ using System.Windows.Media.Media3D;
 using TALBERO;
 using TALBERO.Data;
 using TALBERO.WPF;
+using TALBERO.Base;
 using HelixToolkit.Wpf;
 using Mathematics;
 using Mathematics.LA;
-using Mathematics.Geometry;
 
 using System;
 using FEM.Core;
@@ -29,7 +29,7 @@ namespace WLDUI
         protected override int GetVarDivCount()
         {
             // One mesh column per channel sample.
-            return (source as Channel2D).ChannelValues.SampleCount;
+            return (source as Channel2D).ValueSet.SampleCount;
         }
 
         /// <summary>
@@ -40,8 +40,8 @@ namespace WLDUI
         {
             if( source != null)
             {
-                double minv = (source as Channel2D).ChannelValues.ComputeMinimum();
-                double maxv = (source as Channel2D).ChannelValues.ComputeMaximum();
+                double minv = (source as Channel2D).ValueSet.ComputeMinimum();
+                double maxv = (source as Channel2D).ValueSet.ComputeMaximum();
                 ScalarLimits lim = new ScalarLimits(minv, maxv);
                 return lim;
             }

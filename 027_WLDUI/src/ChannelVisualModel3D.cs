@@ -5,11 +5,11 @@ using System.Windows.Media.Media3D;
 using TALBERO;
 using TALBERO.Data;
 using TALBERO.WPF;
+using TALBERO.Base;
 using HelixToolkit.Wpf;
 
 using Mathematics;
 using Mathematics.LA;
-using Mathematics.Geometry;
 
 using System;
 using System.Collections;

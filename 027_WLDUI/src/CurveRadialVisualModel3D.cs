@@ -17,7 +17,7 @@ using HelixToolkit.Wpf;
 
 namespace WLDUI
 {
-	[TALBERO.WPF.Name(typeof(WLDUI.WLDUIResource), "CurveVisualModel3D")]
+	[TALBERO.Base.Name(typeof(WLDUI.WLDUIResource), "CurveVisualModel3D")]
 	public class CurveRadialVisualModel3D : CurveVisualModel3D
 	{
 		#region Fields

@@ -4,10 +4,10 @@ using System.Windows.Media.Media3D;
 using TALBERO;
 using TALBERO.Data;
 using TALBERO.WPF;
+using TALBERO.Base;
 using HelixToolkit.Wpf;
 using Mathematics;
 using Mathematics.LA;
-using Mathematics.Geometry;
 
 using FEM.Core;
 
@@ -24,8 +24,8 @@ namespace WLDUI
         {
             if( source != null)
             {
-                double minv = (source as Curve).ChannelValues.ComputeMinimum();
-                double maxv = (source as Curve).ChannelValues.ComputeMaximum();
+                double minv = (source as Curve).ValueSet.ComputeMinimum();
+                double maxv = (source as Curve).ValueSet.ComputeMaximum();
                 ScalarLimits lim = new ScalarLimits(minv, maxv);
                 return lim;
             }

@@ -5,6 +5,7 @@ namespace WLDUI
     using System.ComponentModel;
     using System.Windows.Media;
     using TALBERO.WPF;
+    using TALBERO.Base;
 
     /// <summary>
     /// Отображение сборки элементов

@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows;
 using TALBERO.Base;
 using TALBERO.Data;
+using Range = TALBERO.Base.Range;
 
 namespace WLDUI
 {
@@ -252,7 +253,7 @@ namespace WLDUI
             {
                 // Depth is negated so it increases downward on the plot.
                 double d = -curve.DepthSet[i].Meter;
-                double v = curve.ChannelValues[i];
+                double v = curve.ValueSet[i];
                 // The last sample also closes the open part, adding itself first when it is not
                 // NaN.
                 if (double.IsNaN(v) || i == length1)

@@ -1,6 +1,7 @@
 namespace WLDUI
 {
     using FEM.Core;
+    using HelixToolkit.Wpf;
     using Mathematics.LA;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -18,15 +18,8 @@ using Mathematics.LA;
 using Microsoft.Research.DynamicDataDisplay;
 using Microsoft.Research.DynamicDataDisplay.Common;
 using Microsoft.Research.DynamicDataDisplay.DataSources;
-using Microsoft.Research.DynamicDataDisplay.DataSources.MultiArray;
 using Microsoft.Research.DynamicDataDisplay.Charts;
-using Microsoft.Research.DynamicDataDisplay.Charts.Annotations;
-using Microsoft.Research.DynamicDataDisplay.Charts.HeatmapCharting;
 using Microsoft.Research.DynamicDataDisplay.Charts.Navigation;
-using Microsoft.Research.DynamicDataDisplay.Filters;
-using Microsoft.Research.DynamicDataDisplay.Mathematics.Functions;
-using Microsoft.Research.DynamicDataDisplay.PointMarkers;
-using Microsoft.Research.DynamicDataDisplay.ViewportConstraints;
 using Microsoft.Research.DynamicDataDisplay.Charts.Axes;
 
 namespace WLDUI

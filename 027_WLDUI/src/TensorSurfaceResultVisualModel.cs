@@ -1,4 +1,5 @@
 using TALBERO.WPF;
+using TALBERO.Base;
 using FEM.Core;
 
 namespace WLDUI

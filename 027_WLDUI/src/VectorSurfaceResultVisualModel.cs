@@ -4,6 +4,7 @@ namespace WLDUI
     using Mathematics.LA;
     using System;
     using TALBERO.WPF;
+    using TALBERO.Base;
 
     /// <summary>
     /// Визуальная модель векторных результатов на поверхностных элементах
