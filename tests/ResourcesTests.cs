@@ -24,6 +24,11 @@ namespace Tests
         [InlineData("TALBERO.Reading", "TALBERO.Reading.ParametersLoad.ParametersLoadResource", "Value")]
         [InlineData("TALBERO.Tmpl", "TALBERO.Tmpl.Templates.TemplateResource", "TemplatesXmlFileName")]
         [InlineData("TALBERO.Writing", "TALBERO.Writing.ExportDataResource", "CanalsNotSelected")]
+        [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.DLISResources", "FormatDescription")]
+        [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.IdentifierResource", "Extensions")]
+        [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.DlisIdentifierResource", "FILEHEADER")]
+        [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.DlisCoreResource", "Error1")]
+        [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.Output.Resources", "SulVersion")]
         [InlineData("MATPAD", "MATPAD.MATPADResources", "Density")]
         [InlineData("WLDUI", "WLDUI.WLDUIResource", "PalettBrush_Light")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)

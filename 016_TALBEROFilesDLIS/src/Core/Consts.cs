@@ -43,4 +43,15 @@ namespace TALBERO.Files.DLIS.Core
         IFLR,
         EFLR
     }
+
+    /// <summary>
+    /// Тип логической записи (RP66 v1): типы EFLR под своими кодами 0-11; IFLR (FDATA 0, NOFORMAT 1,
+    /// EOD 127) и коды, которые читатель не различает (Reserved), - за пределами байта
+    /// </summary>
+    public enum LRType
+    {
+        FHLR, OLR, AXIS, CHANNL, FRAME, STATIC, SCRIPT, UPDATE, UDI, LNAME, SPEC, DICT,
+        FILE_HEADER = FHLR,
+        FDATA = 256, NOFORMAT, EndOfData, Reserved
+    }
 }

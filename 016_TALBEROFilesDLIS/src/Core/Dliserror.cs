@@ -1,6 +1,14 @@
 namespace TALBERO.Files.DLIS.Core
 {
     /// <summary>
+    /// Коды ошибок сегмента логической записи
+    /// </summary>
+    internal static class Error
+    {
+        internal const int IncorrectBodyLength = 3, IllegalLength = 4, RecordBoundaryViolation = 5;
+    }
+
+    /// <summary>
     /// Error code together with its localized text. Codes outside 1 to 9 keep an empty description.
     /// </summary>
     public class Dliserror

@@ -1,8 +1,6 @@
 using System ;
 using System.Collections.Generic;
 using System.Windows ;
-using Microsoft.Practices.Prism.ViewModel;
-using TALBERO.Wells.Core;
 
 namespace TALBERO.Files.DLIS.Core{
   /// <summary>

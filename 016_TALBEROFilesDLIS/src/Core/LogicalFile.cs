@@ -66,7 +66,7 @@ namespace TALBERO.Files.DLIS.Core
             Segment seg = LR.Segments[0];
             System.IO.Stream reader=seg.reader;
             reader.Position = seg.StartBody + 2;
-            string name = DLIS.Core.Input.Types.ReadIDENT(reader);
+            string name = Types.ReadIDENT(reader);
             foreach (FRAME frame in Frames)
             {
                 if (frame.Name == name)

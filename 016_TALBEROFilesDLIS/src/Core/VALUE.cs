@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TALBERO.IO;
 
 namespace TALBERO.Files.DLIS.Core
 {

@@ -1,26 +1,16 @@
 using System.Diagnostics.CodeAnalysis;
 
-using Microsoft.Practices.Prism.PubSubEvents;
 using System.Windows;
 using System.Windows.Controls;
 
 using TALBERO.Data;
-using TALBERO.Export;
 using TALBERO.Reading;
-using TALBERO.Services.Ui;
 using TALBERO.Tmpl.Templates;
-using TALBERO.Tmpl.Templates.Impl;
-using TALBERO.Wells;
-using TALBERO.Wells.Core;
 using TALBERO.Files.DLIS.Core ;
 
 using TALBERO.Reading.ParametersLoad ;
 using TALBERO.Base;
-using TALBERO.Files.DLIS.Data;
 using TALBERO.WPF;
-using TALBERO.WPF.Controls.ValueChangeControl;
-using TALBERO.Files.DLIS.Views;
-using TALBERO.Files.DLIS.ViewModels;
 
 namespace TALBERO.Files.DLIS.Export {
   #region

@@ -102,23 +102,23 @@ namespace TALBERO.Files.DLIS.Export
                     lf.Frames.Add(frame);
                     LogicalFileList.Add(lf);
 
-                    TALBERO.Files.DLIS.Core.Output.DlisSaver Saver;
-                    Saver = new TALBERO.Files.DLIS.Core.Output.DlisSaver(LogicalFileList, FileName);
-                    Saver.Type = type;
-
-                    IncrementStep();
-
-                    if (StepByData == true)
+                    // The saver is disposed (its file closed) also when the write throws,
+                    // including the cancel exception.
+                    using (TALBERO.Files.DLIS.Core.Output.DlisSaver Saver = new TALBERO.Files.DLIS.Core.Output.DlisSaver(LogicalFileList, FileName))
                     {
-                        WriteData(Saver);
-                    }
-                    else
-                    {
-                        WriteDataByStep(Saver);
-                    }
+                        Saver.Type = type;
 
-                    // Dispose is skipped if the write throws, including the cancel exception.
-                    Saver.Dispose();
+                        IncrementStep();
+
+                        if (StepByData == true)
+                        {
+                            WriteData(Saver);
+                        }
+                        else
+                        {
+                            WriteDataByStep(Saver);
+                        }
+                    }
                 }
             }
         }

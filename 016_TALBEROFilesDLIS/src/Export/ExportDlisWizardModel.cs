@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using TALBERO.Writing;
-using TALBERO.AsyncUserOperation;
-using Microsoft.Practices.Prism.Events;
 using TALBERO.Base;
 
 namespace TALBERO.Files.DLIS.Export

@@ -283,7 +283,7 @@ namespace TALBERO.Files.DLIS.Import
                     }
                 }
                 int aziI = 0;
-                for (; pm < aziValsList.Count && pm < Canals.Count; pm++)
+                for (; aziI < aziValsList.Count && pm < Canals.Count; pm++)
                 {
                     Canals[pm].AddValues(aziValsList[aziI]);
                     aziI++;
@@ -298,7 +298,8 @@ namespace TALBERO.Files.DLIS.Import
             foreach (Canal2DDlisCanal dneCanal in this.Canals)
             {
                 IList<Channel> createdCanals = dneCanal.CreateCanals();
-                canals.AddRange(createdCanals);
+                if (createdCanals != null)
+                    canals.AddRange(createdCanals);
             }
 
             return canals;

@@ -29,6 +29,8 @@ namespace TALBERO.Files.DLIS.Import
 
         int CanalProcent = 0;
 
+        LogicalFile currentLogicalFile;
+
         #endregion
 
         internal static DataFile CreateDataFile(string filePath)
@@ -73,6 +75,7 @@ namespace TALBERO.Files.DLIS.Import
                 WellLog obs = null;
                 foreach (LogicalFile lf in dlisDataFile.DlisReader.LogicalFiles)
                 {                    
+                    this.currentLogicalFile = lf;
                     if (this.StartLoadLogicalFile != null)
                     {// оповещение о начале подгрузки структуры физического файла
                         this.StartLoadLogicalFile(this, new EventArgs());
@@ -227,9 +230,8 @@ namespace TALBERO.Files.DLIS.Import
                 // positions of later channels stay correct.
                 if (canal.FrameCanal.IsChecked.Value)
                 {
-                    // Absent values are always taken from the first logical file, whatever file
-                    // the frame comes from.
-                    values = dlisReader.ReadCanalValue(canal.FrameCanal, canal.ValueCount, dlisReader.LogicalFiles[0]);
+                    // Absent values are taken from the logical file the frame comes from.
+                    values = dlisReader.ReadCanalValue(canal.FrameCanal, canal.ValueCount, this.currentLogicalFile);
                     canalSet[i].AddValues(values);
                     if (i==0){sourceDepths.Add(new Depth(values[0], LengthUnits.GetUnitBySymbol(canal.FrameCanal.UNITS)));}
                 }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using TALBERO.Files.DLIS.Core;
 using TALBERO.Base;
-using TALBERO.Base.UI;
 using TALBERO.Base.Units;
 using TALBERO.Data.View;
 

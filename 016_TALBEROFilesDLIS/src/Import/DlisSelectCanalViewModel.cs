@@ -7,7 +7,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows;
 using TALBERO.Base;
-using TALBERO.Files.DLIS.ViewModel;
 using TALBERO.Reading;
 using TALBERO.Files.DLIS.Core;
 using TALBERO.Data;

@@ -2,14 +2,10 @@ using System.Linq;
 
 using TALBERO.Reading;
 using TALBERO.Reading.ParametersLoad;
-using TALBERO.Files.DLIS.Data;
 using TALBERO.Files.DLIS.Core;
 using TALBERO.Base;
 using System.Data;
 using System;
-using TALBERO.Reading.ParametersLoad.Impl;
-using TALBERO.Files.DLIS.ViewModels;
-using TALBERO.Files.DLIS.Views;
 using TALBERO.Files.DLIS.Export;
 
 namespace TALBERO.Files.DLIS.Import{
@@ -111,7 +107,7 @@ namespace TALBERO.Files.DLIS.Import{
         if(obj.LOCATION ==  DlisIdentifierResource.LoggingSystem) loc = DLISResources.LoggingSystem;
         else if(obj.LOCATION == DlisIdentifierResource.Remote) loc = DLISResources.Remote;
         else if(obj.LOCATION == DlisIdentifierResource.Rig) loc = DLISResources.Rig;
-        else if(obj.LOCATION == DlisIdentifierResource.Well) loc = DLISResources.Rig;
+        else if(obj.LOCATION == DlisIdentifierResource.Well) loc = DLISResources.Well;
 
         // Values are positional and must follow the column order declared above, eighteen in all.
         DataTable.Rows.Add

@@ -442,7 +442,7 @@ namespace TALBERO.Files.DLIS.Core.Input
 
         }
         /// <summary>
-        /// Splits logical records into logical files. A record whose LRType is Undefined starts a
+        /// Splits logical records into logical files. A FILE-HEADER record starts a
         /// new file. With only one record, it is dropped and no logical file is made.
         /// </summary>
         private void Convert_LF(IList<LogicalRecord> LogicalRecords)
@@ -456,7 +456,7 @@ namespace TALBERO.Files.DLIS.Core.Input
             }
             for (int i = 1; i < LogicalRecords.Count; i++)
             {
-                if (LogicalRecords[i].LRType == Role.Undefined)
+                if (LogicalRecords[i].LRType == LRType.FILE_HEADER)
                 {
                     LogFile = new LogicalFile(LRs, FileName);//Add Logical file<=> File Header+FILE-TYPE FHLR
                     LogicalFiles.Add(LogFile);
