@@ -29,6 +29,8 @@ namespace Tests
         [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.DlisIdentifierResource", "FILEHEADER")]
         [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.DlisCoreResource", "Error1")]
         [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.Output.Resources", "SulVersion")]
+        [InlineData("TALBERO.Files.LAS", "TALBERO.Files.LAS.LasResource", "DataCountNotEqualCurveCount")]
+        [InlineData("TALBERO.Files.LAS", "TALBERO.Files.LAS.LasIdentifierResource", "WellParameters")]
         [InlineData("MATPAD", "MATPAD.MATPADResources", "Density")]
         [InlineData("WLDUI", "WLDUI.WLDUIResource", "PalettBrush_Light")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using TALBERO.Base;
 using TALBERO.Base.Algorithms;
+using TALBERO.Base.Algorithms.Interpolation;
 using TALBERO.Base.Units;
 using Xunit;
 
@@ -34,6 +35,15 @@ namespace Tests
             Assert.Equal(2.5, UnitBase.Convert(cm, m, 250), 12);
             Assert.Null(LengthUnits.GetUnitBySymbol("parsec"));
             Assert.Throws<UnitsNotCompatibleException>(() => UnitBase.Convert(cm, TimeUnits.Microsecond, 1));
+        }
+
+        [Fact]
+        public void LineInterpolationFillsBetweenDefinedPoints()
+        {
+            var x = new SortedCollection<double>(new double[] { 0, 1, 2, 3 }).AsReadOnly();
+            var y = new double?[] { 0, 2, null, 6 };
+            var at = new SortedCollection<double>(new double[] { 0.5, 1.5, 2.5, 3 }).AsReadOnly();
+            Assert.Equal(new double?[] { 1, null, null, 6 }, new LineInterpolationNullable(x, y).GetValues(at));
         }
 
         [Fact]

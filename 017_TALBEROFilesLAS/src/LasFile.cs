@@ -29,6 +29,14 @@ namespace TALBERO.Files.LAS
             new Dictionary<LasSection, IList<LasParameter>>();
 
         /// <summary>
+        /// Code page 866, a LasFile's default encoding, is not built into .NET without this provider.
+        /// </summary>
+        static LasFile()
+        {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        }
+
+        /// <summary>
         /// Defaults are LAS 2.0, a null value of -9999 and code page 866, so a new file writes
         /// these unless a reader or caller changes them.
         /// </summary>

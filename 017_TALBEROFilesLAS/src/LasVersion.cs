@@ -8,6 +8,7 @@ namespace TALBERO.Files.LAS
     public enum LasVersion
     {
         Version2_0,
-        Version1_2
+        Version1_2,
+        Unknown
     }
 }

@@ -181,8 +181,8 @@ namespace TALBERO.Files.LAS.Export
             // through as nulls rather than filled in.
             var valuePreprocess = new TALBERO.Base.Algorithms.Interpolation.LineInterpolationNullable(
                                         new ReadOnlySortedCollection<double>(canal.DepthSet.ToArray()),
-                                        canal.GetValuesByDepth().ToArray());
-            lasCurve.Data = valuePreprocess.GetValues(depthCurve);
+                                        canal.GetValuesByDepth().Select(v => double.IsNaN(v) ? (double?)null : v).ToArray());
+            lasCurve.Data = valuePreprocess.GetValues(depthCurve).Select(v => v ?? double.NaN).ToArray();
 
             return lasCurve;
         }

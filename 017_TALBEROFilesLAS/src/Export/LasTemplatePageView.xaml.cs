@@ -35,9 +35,9 @@ namespace TALBERO.Files.LAS.Export
         private void Add_Click(object sender, RoutedEventArgs e)
         {
             IList<ParameterViewModel> list = GetSelectedItemsParametresView(UnSelectedParameters);
-            string table = LasResource.Parameters;
+            string table = LasIdentifierResource.Parameters;
             if (tab.SelectedIndex == 0)
-                table = LasResource.WellParameters;
+                table = LasIdentifierResource.WellParameters;
 
             foreach (ParameterViewModel par in list)
             {

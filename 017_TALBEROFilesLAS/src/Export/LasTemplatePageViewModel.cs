@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TALBERO.Files.LAS.Import;
-using TALBERO.Tmpl.Resources;
 using TALBERO.Tmpl.Templates;
 using TALBERO.Tmpl.Templates.Parameters;
 using TALBERO.Writing.ParametersExport;

@@ -8,7 +8,7 @@ using TALBERO.Writing;
 namespace TALBERO.Files.LAS.Import
 {
     [FirstStep]
-    public class LasSelectCanalViewModel : SelectUserDataViewModel
+    public class LasSelectCanalViewModel : SelectUserDataViewModel, System.ComponentModel.IDataErrorInfo
     {
         LasCurveViewModel depthCurve;
 
@@ -107,7 +107,7 @@ namespace TALBERO.Files.LAS.Import
 
          /// <summary>
          /// Returns the error for Start or Step, or null. A depth curve or an interval has to be
-         /// set, and a step of zero is rejected.
+         /// set, and without a depth curve a step of zero is rejected (as IsValid does).
          /// </summary>
          public string this[string propertyName]
         {
@@ -124,13 +124,18 @@ namespace TALBERO.Files.LAS.Import
                 {
                     if (DepthCurve == null && Step == null)
                         result = LasResource.DepthCurveOrDepthIntervalNotSet;
-                    else if (Step == (Depth)0)
+                    else if (DepthCurve == null && Step == Depth.Zero)
                         result = LasResource.StepIsZero;
                 }
 
                 return result;
             }
         }
+
+         /// <summary>
+         /// The errors are per property, through the indexer; the page as a whole has none.
+         /// </summary>
+         public string Error { get { return null; } }
 
          /// <summary>
          /// Raises all the related properties, because a change to any one of them can change the

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 
 namespace TALBERO.Base.Algorithms.Interpolation
 {
@@ -55,8 +54,8 @@ namespace TALBERO.Base.Algorithms.Interpolation
                     // values with defined y make Line throw ArgumentException.
                     if (yPoints[sourceIndex + 1] != null && xPoints[sourceIndex + 1] >= newXPoints[newIndex])
                     {
-                        Line coordLine = new Line(new Point(xPoints[sourceIndex], (double)yPoints[sourceIndex]),
-                                                                  new Point(xPoints[sourceIndex + 1], (double)yPoints[sourceIndex + 1]));
+                        Line coordLine = new Line(xPoints[sourceIndex], (double)yPoints[sourceIndex],
+                                                  xPoints[sourceIndex + 1], (double)yPoints[sourceIndex + 1]);
                         while (newIndex < newXPoints.Count && newXPoints[newIndex] < xPoints[sourceIndex + 1])
                         {
                             res[newIndex] = coordLine.GetY(newXPoints[newIndex]);
@@ -69,6 +68,7 @@ namespace TALBERO.Base.Algorithms.Interpolation
             // No half-open segment covers the right end, so a point exactly at the last x takes
             // the last y, null included. Example: x {0, 10, 20}, y {0, null, 40}, new {5, 20}
             // gives {null, 40}.
+            while (newIndex < newXPoints.Count && newXPoints[newIndex] < xPoints.Last()) newIndex++;
             if (newIndex < newXPoints.Count && newXPoints[newIndex] == xPoints.Last()) res[newIndex] = yPoints.Last();
             return res;
         }
