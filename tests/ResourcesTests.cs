@@ -31,6 +31,8 @@ namespace Tests
         [InlineData("TALBERO.Files.DLIS", "TALBERO.Files.DLIS.Core.Output.Resources", "SulVersion")]
         [InlineData("TALBERO.Files.LAS", "TALBERO.Files.LAS.LasResource", "DataCountNotEqualCurveCount")]
         [InlineData("TALBERO.Files.LAS", "TALBERO.Files.LAS.LasIdentifierResource", "WellParameters")]
+        [InlineData("TALBERO.Files.LIS", "TALBERO.Files.LIS.LISResources", "FormatDescription")]
+        [InlineData("TALBERO.Files.LIS", "TALBERO.Files.LIS.LisIdentifierResource", "HeaderFileName")]
         [InlineData("MATPAD", "MATPAD.MATPADResources", "Density")]
         [InlineData("WLDUI", "WLDUI.WLDUIResource", "PalettBrush_Light")]
         public void EachResxHasItsBaseName(string assembly, string baseName, string key)

@@ -13,6 +13,18 @@ namespace TALBERO.Files.LIS
     /// </summary>
     internal static class DataConverter
     {
+        /// <summary>
+        /// Code page 866 of the format's text; on .NET 10 it comes from the code pages provider,
+        /// registered here, where this code first needs it.
+        /// </summary>
+        internal static readonly Encoding Cp866;
+
+        static DataConverter()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            Cp866 = Encoding.GetEncoding(866);
+        }
+
         internal static string ToString(byte code, byte[] data)
         {
             object value = GetValue(code, data);
@@ -153,7 +165,7 @@ namespace TALBERO.Files.LIS
         {
             // Text is stored in the cp866 code page; characters it cannot represent are replaced
             // by the encoder.
-            Encoding encoding = Encoding.GetEncoding("cp866");
+            Encoding encoding = Cp866;
             Encoding unicode = Encoding.Unicode;
 
             byte[] unicodeBytes = unicode.GetBytes(value);
@@ -262,7 +274,7 @@ namespace TALBERO.Files.LIS
                 return string.Empty;
             }
 
-            Encoding encoding = Encoding.GetEncoding("cp866");
+            Encoding encoding = Cp866;
             Encoding unicode = Encoding.Unicode;
 
             byte[] unicodeBytes = Encoding.Convert(encoding, unicode, data);

@@ -78,7 +78,7 @@ namespace TALBERO.Files.LIS {
         public LISFile(string fileName) : base(fileName) {
             // Code page 866 is used to decode text in the file.
             this.theLogicalFileSet = new ObjectCollection<LogicalFile>(true);
-            this.Encoding = Encoding.GetEncoding(866); // cyrillic
+            this.Encoding = DataConverter.Cp866; // cyrillic
         }
 
         /// <summary>

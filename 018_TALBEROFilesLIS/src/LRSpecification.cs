@@ -337,13 +337,15 @@ namespace TALBERO.Files.LIS
                 WriteValues(writer, DataSpecSet[k], valuesCollection[k]);
             }
 
-            // Continuation records carry no type or fill bytes, so their length starts at 0.
+            // Continuation records carry no type or fill bytes, so their length starts at 0. Each
+            // takes at least one channel, so a channel of 32000 bytes or more (ExportLis allows up
+            // to 32764) gets a record of its own instead of none.
             while (i < DataSpecSet.Count)
             {
                 recordLength = 0;
 
                 j = i;
-                for (; i < DataSpecSet.Count && recordLength + DataSpecSet[i].Size < 32000; recordLength += DataSpecSet[i].Size, i++)
+                for (; i < DataSpecSet.Count && (i == j || recordLength + DataSpecSet[i].Size < 32000); recordLength += DataSpecSet[i].Size, i++)
                 {
                     ;
                 }

@@ -3,7 +3,6 @@ using TALBERO.Base;
 using TALBERO.Tmpl;
 using TALBERO.Tmpl.Templates;
 using TALBERO.Reading;
-using TALBERO.Tmpl.Markers;
 using TALBERO.Tmpl.Templates.Parameters;
 
 namespace TALBERO.Files.LIS

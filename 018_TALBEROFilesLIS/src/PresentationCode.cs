@@ -36,6 +36,7 @@ namespace TALBERO.Files.LIS {
 		/// Любой символ, 1 байт.
 		/// </summary>
 		Char = 0x41,
+		Characters = Char, // the name LRSpecification and InformationTable use
 		/// <summary>
 		///  Двоичное целое без знака, 1 байт.
 		/// </summary>

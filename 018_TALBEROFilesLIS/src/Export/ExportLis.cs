@@ -65,9 +65,8 @@ namespace TALBERO.Files.LIS.Export {
         /// </summary>
         protected override Func<Channel, bool> Predicate {
             get {
-                // Every channel is accepted, but only Curve and Channel2D channels produce frame
-                // values.
-                return (mlm) => {return true;};
+                // Only Curve and Channel2D channels produce frame values.
+                return (mlm) => {return mlm is Curve || mlm is Channel2D;};
             }
         }
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TALBERO.Base;
 using TALBERO.Base.Algorithms;
-using TALBERO.Base.Restructions;
 using TALBERO.Writing;
 
 namespace TALBERO.Files.LIS.Export

@@ -4,7 +4,7 @@ namespace TALBERO.Files.LIS.Export
     {
 
         /// <summary>
-        /// Empty page view; the grid in its markup holds no controls.
+        /// The channels' mnemonics and units, one row each.
         /// </summary>
         public LisCanalMnemonicsPageView()
         {

@@ -141,7 +141,7 @@ namespace TALBERO.Files.LIS.Export
                 // A trailing tab for adding a table is always appended after the real tables, so a
                 // tab index matches a Tables index only for the real tables.
                 TabItem item1 = new TabItem();
-                LisExportTableViewModel addtable = new LisExportTableViewModel(LIS.Export.LISResources.AddTable);
+                LisExportTableViewModel addtable = new LisExportTableViewModel(LISResources.AddTable);
                 item1.DataContext = addtable;
                 items.Add(item1);
                 return items;

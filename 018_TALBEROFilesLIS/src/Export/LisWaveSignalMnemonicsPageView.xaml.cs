@@ -5,7 +5,7 @@ namespace TALBERO.Files.LIS.Export
 	public partial class LisWaveSignalMnemonicsPageView : UserControl
 	{
 		/// <summary>
-		/// Page with no content of its own.
+		/// The wave channels' sample and delay mnemonics, one row each.
 		/// </summary>
 		public LisWaveSignalMnemonicsPageView()
 		{

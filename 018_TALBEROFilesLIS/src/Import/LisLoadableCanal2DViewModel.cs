@@ -1,6 +1,4 @@
 using TALBERO.Data;
-using TALBERO.Data.Base;
-using TALBERO.Data.CanalKind;
 using TALBERO.Data.View;
 
 namespace TALBERO.Files.LIS.Import

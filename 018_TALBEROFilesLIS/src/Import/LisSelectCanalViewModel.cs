@@ -51,9 +51,10 @@ namespace TALBERO.Files.LIS.Import
             table.Columns.Add(LISResources.Parameter, typeof(string));
             table.Columns.Add(LISResources.Value, typeof(string));
 
-            table.Rows.Add(LISResources.FileType, ConvertToString(logicalFile.Header.FileType));
-            table.Rows.Add(LISResources.FileName, logicalFile.Header.FileName);
-            table.Rows.Add(LISResources.Date, logicalFile.Header.Date);
+            // A logical file without a file header record (128) shows empty header values.
+            table.Rows.Add(LISResources.FileType, ConvertToString(logicalFile.Header?.FileType));
+            table.Rows.Add(LISResources.FileName, logicalFile.Header?.FileName);
+            table.Rows.Add(LISResources.Date, logicalFile.Header?.Date);
             table.Locale = CultureInfo.CurrentCulture;
             table.SetReadOnly();
             item.DataTable = table;

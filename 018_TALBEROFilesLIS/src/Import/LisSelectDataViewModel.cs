@@ -44,9 +44,10 @@ namespace TALBERO.Files.LIS.Import
             // Rows can still be added after SetReadOnly here; it only affects editing through the
             // UI.
             table.SetReadOnly();
-            table.Rows.Add(new Object[] { LISResources.FileType, ConvertToString(logicalFile.Header.FileType) });
-            table.Rows.Add(new Object[] { LISResources.FileName, logicalFile.Header.FileName });
-            table.Rows.Add(new Object[] { LISResources.Date, logicalFile.Header.Date });
+            // A logical file without a file header record (128) shows empty header values.
+            table.Rows.Add(new Object[] { LISResources.FileType, ConvertToString(logicalFile.Header?.FileType) });
+            table.Rows.Add(new Object[] { LISResources.FileName, logicalFile.Header?.FileName });
+            table.Rows.Add(new Object[] { LISResources.Date, logicalFile.Header?.Date });
 
             item.DataTable = table;
             Reading.ParametersLoad.ParamsViewModel selectedParametrs = new Reading.ParametersLoad.ParamsViewModel
@@ -93,8 +94,8 @@ namespace TALBERO.Files.LIS.Import
                 LISResources.ParameterSet, selectedParametrs);
             item.PropertyChanged += this.OnPropertyChanged;
             Reading.ParametersLoad.TableViewModel table = new Reading.ParametersLoad.TableViewModel(item.Name);
-            table.Columns.Add(LISResources.Mnemonica, LisIdentifierResource.Mnemonica, Reading.ParametersLoad.ColumnKind.Parameter);
-            table.Columns.Add(LISResources.Units, LisIdentifierResource.Units, Reading.ParametersLoad.ColumnKind.Description);
+            table.Columns.Add(LISResources.Mnemonica, LisIdentifierResource.Mnemonica, Reading.ParametersLoad.ColumnKind.ID);
+            table.Columns.Add(LISResources.Units, LisIdentifierResource.Units, Reading.ParametersLoad.ColumnKind.Units);
             table.Columns.Add(LISResources.Value, LisIdentifierResource.Value, Reading.ParametersLoad.ColumnKind.Value);
             foreach (InformationComponent component in componentSet)
             {
