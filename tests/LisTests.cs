@@ -227,27 +227,5 @@ namespace Tests
             Assert.Equal(new[] { "GR", "SP", "WAVE" }, log.CanalSet.Select(c => c.Name).ToArray());
             Assert.Equal(new double[] { 10, 11 }, ((Channel2D)log.CanalSet[2]).GetSamples(1));
         }
-
-        [Fact]
-        public void PluginLoaderLoadsTheTemplates()
-        {
-            string settings = ApplicationExt.SettingsDirectory;
-            ApplicationExt.SettingsDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(ApplicationExt.SettingsDirectory);
-            try
-            {
-                string file = Path.Combine(ApplicationExt.SettingsDirectory, TemplateResource.TemplatesXmlFileName);
-                Assert.True(FormatTemplates.Save(file, new[] { new ParametersTemplate("LIS plug-in") { FileFormat = "LIS" } }));
-                FormatTemplates.Templates.Clear();
-                AssemblyLoadManager.LoadAssemblyFromFile(typeof(LisFileLoader).Assembly.Location, false);
-                Assert.Equal("LIS plug-in", FormatTemplates.Templates.Single().Name);
-            }
-            finally
-            {
-                FormatTemplates.Templates.Clear();
-                Directory.Delete(ApplicationExt.SettingsDirectory, true);
-                ApplicationExt.SettingsDirectory = settings;
-            }
-        }
     }
 }

@@ -1,39 +1,45 @@
 using System;
+using System.Linq;
 using System.IO;
 using FEM.Core;
 using TALBERO.Base;
 using TALBERO.Data;
+using TALBERO.Files.LIS.Import;
+using TALBERO.Tmpl.Templates;
+using TALBERO.Tmpl.Templates.Parameters;
 using WLDUI;
 using Xunit;
 
 namespace Tests
 {
-    public class CountingAssemblyManager : AssemblyManager
-    {
-        public static int Before, After;
-
-        public override void BeforeAssemblyLoaded() { Before++; }
-
-        public override void AfterAssemblyLoaded() { After++; }
-    }
-
+    [Collection("GlobalData")]
     public class WlduiTests
     {
-        // No built assembly has an AssemblyManager yet (the format assemblies are not in the build),
-        // so the list names this test assembly, whose CountingAssemblyManager counts the calls,
-        // and the WPF-free Xceed stand-in, after a path that does not load and is only logged.
+        // A plug-in list names a path that does not load (it is logged and skipped) and the LIS
+        // format assembly, whose AssemblyManager loads the saved templates.
         [Fact]
         public void LoadPluginsLoadsEachListedAssemblyAndRunsItsManager()
         {
-            string dir = Path.GetDirectoryName(typeof(WlduiTests).Assembly.Location);
-            string list = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            File.WriteAllLines(list, new[] { Path.Combine(dir, "missing.dll"), typeof(WlduiTests).Assembly.Location, Path.Combine(dir, "Xceed.Wpf.Toolkit.dll") });
-            int before = CountingAssemblyManager.Before, after = CountingAssemblyManager.After;
-            ApplicationManager.LoadPlugins(new[] { list });
-            File.Delete(list);
-            Assert.Equal(before + 1, CountingAssemblyManager.Before);
-            Assert.Equal(after + 1, CountingAssemblyManager.After);
-            Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "Xceed.Wpf.Toolkit");
+            // ApplicationManager's static constructor points the settings at the program's folder.
+            string settings = ApplicationManager.StartupPath();
+            ApplicationExt.SettingsDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(ApplicationExt.SettingsDirectory);
+            try
+            {
+                string file = Path.Combine(ApplicationExt.SettingsDirectory, TemplateResource.TemplatesXmlFileName);
+                Assert.True(FormatTemplates.Save(file, new[] { new ParametersTemplate("LIS plug-in") { FileFormat = "LIS" } }));
+                FormatTemplates.Templates.Clear();
+                string list = Path.Combine(ApplicationExt.SettingsDirectory, "plugins.txt");
+                File.WriteAllLines(list, new[] { Path.Combine(ApplicationExt.SettingsDirectory, "missing.dll"), typeof(LisFileLoader).Assembly.Location });
+                ApplicationManager.LoadPlugins(new[] { list });
+                Assert.Equal("LIS plug-in", FormatTemplates.Templates.Single().Name);
+            }
+            finally
+            {
+                FormatTemplates.Templates.Clear();
+                Directory.Delete(ApplicationExt.SettingsDirectory, true);
+                ApplicationExt.SettingsDirectory = settings;
+            }
         }
 
         // The 3-D channel models and ModelFactory hold WPF types (colours, brushes, Media3D
