@@ -19,13 +19,15 @@ namespace Example
                     return Units(args[1], args[2]);
                 if (args.Length == 3 && args[0] == "fem")
                     return Fem(args[1], args[2]);
+                if (args.Length > 1 && args[0] == "welllog")
+                    return WellLogs.Run(args);
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine(e.Message);
                 return 1;
             }
-            Console.Error.WriteLine("usage: units <value> <unit> | fem <in> <out>");
+            Console.Error.WriteLine("usage: units <value> <unit> | fem <in> <out> | welllog <in>... [--export <out>] [--save <project>] | welllog --load <project>");
             return 2;
         }
 

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TALBERO.Base;
+using TALBERO.Data;
+using TALBERO.Reading;
+using TALBERO.Writing;
+
+namespace Example
+{
+    /// <summary>
+    /// The host program's part in the well-log jobs: it loads the format plug-ins, drives the
+    /// import as the import wizard does, prints the project, exports, saves and loads it.
+    /// </summary>
+    public static class WellLogs
+    {
+        private static readonly string[] formats = { "TALBERO.Files.LAS.dll", "TALBERO.Files.LIS.dll", "TALBERO.Files.DLIS.dll" };
+
+        public static int Run(string[] args)
+        {
+            string export = null, save = null, load = null;
+            List<string> files = new List<string>();
+            for (int i = 1; i < args.Length; i++)
+            {
+                if (args[i] == "--export" && i + 1 < args.Length) export = args[++i];
+                else if (args[i] == "--save" && i + 1 < args.Length) save = args[++i];
+                else if (args[i] == "--load" && i + 1 < args.Length) load = args[++i];
+                else files.Add(args[i]);
+            }
+            foreach (string format in formats)
+                AssemblyLoadManager.LoadAssemblyFromFile(Path.Combine(AppContext.BaseDirectory, format), false);
+
+            int result = 0;
+            string message;
+            if (load != null && !GlobalData.ReadData(load, out message))
+            {
+                Console.Error.WriteLine(load + ": " + message);
+                return 1;
+            }
+            if (files.Count > 0 && !Import(files))
+                result = 1;
+            foreach (WellLog log in GlobalData.Instance.WellLogs)
+                Print(log);
+            if (export != null && GlobalData.Instance.LogCount > 0 && !Export(GlobalData.Instance.WellLogs[0], export))
+                result = 1;
+            if (save != null && !GlobalData.SaveData(save, out message))
+            {
+                Console.Error.WriteLine(save + ": " + message);
+                result = 1;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Imports the files as DataLoadManagerViewModel drives the manager: the format's first page
+        /// (every channel chosen, the default encoding), then on; a file that is not loaded is
+        /// reported with the reason the pipeline gives.
+        /// </summary>
+        private static bool Import(IEnumerable<string> files)
+        {
+            List<string> failed = new List<string>();
+            using (DataLoadManager manager = new DataLoadManager())
+            {
+                manager.FilePathSet = files;
+                manager.FormatNotDefinedErrorEvent += (s, e) => Report(failed, e.FileName, DataFileNotLoadedReason.FormatNotDefined);
+                manager.CreateDataErrorEvent += (s, e) => Report(failed, e.FileName, DataFileNotLoadedReason.CreateDataFileError);
+                manager.InitDataFileErrorEvent += (s, e) => Report(failed, manager.CurrentDataFile.Name, DataFileNotLoadedReason.InitError);
+                manager.LoadDataErrorEvent += (s, e) => Report(failed, manager.CurrentDataFile.Name, DataFileNotLoadedReason.LoadError);
+                manager.SelectUserDataEvent += (s, e) =>
+                {
+                    Type first = ClassManager.GetAssemblySubclasses(manager.CurrentDataFile.GetType().Assembly, typeof(SelectUserDataViewModel))
+                        .FirstOrDefault(t => t.GetCustomAttributes(typeof(FirstStepAttribute), false).Length > 0);
+                    if (first != null)
+                        first.CreateInstance(manager.CurrentDataFile);
+                    manager.Next();
+                };
+                manager.RunSync();
+            }
+            return failed.Count == 0;
+        }
+
+        private static void Report(List<string> failed, string file, DataFileNotLoadedReason reason)
+        {
+            failed.Add(file);
+            Console.Error.WriteLine(file + ": " + ResourceEnumConverter.ConvertToString(reason));
+        }
+
+        private static void Print(WellLog log)
+        {
+            DepthCollection depths = log.DepthCanal;
+            Console.WriteLine("{0}: {1} .. {2} m, {3} depths", log.Name, depths.First().Meter, depths.Last().Meter, depths.Count);
+            foreach (Channel channel in log.CanalSet)
+            {
+                Curve curve = channel as Curve;
+                Channel2D channel2D = channel as Channel2D;
+                long count = curve != null ? curve.ValueSet.Count : channel2D != null ? channel2D.ValueSet.Count : 0;
+                string first = curve != null ? string.Join(" ", curve.GetValuesByDepth().Take(5))
+                    : channel2D != null ? string.Join(" ", channel2D.ValueSet.GetSamples(0).Take(5)) : "";
+                Console.WriteLine("  {0} [{1}] {2}, {3} values: {4}", channel.Name, channel.Units,
+                    channel.Kind != null ? channel.Kind.ToString() : channel.GetType().Name, count, first);
+            }
+            foreach (Parameter<object> parameter in log.Parameters)
+                Console.WriteLine("  {0} = {1} {2}", parameter.Name, parameter.Value, parameter.Units);
+        }
+
+        /// <summary>
+        /// Writes the log through the export process whose filter names the file's extension, with
+        /// the wizard pages' defaults.
+        /// </summary>
+        private static bool Export(WellLog log, string path)
+        {
+            ClassManager processes = new ClassManager();
+            processes.RegisterClassHierarchy(typeof(ExportProcess), false);
+            string pattern = "*" + Path.GetExtension(path);
+            ExportProcess process = processes.Classes.Select(t => (ExportProcess)t.CreateInstance())
+                .FirstOrDefault(p => p.Filter.Split('|').Any(f => f.Split(';').Any(x => string.Equals(x.Trim(), pattern, StringComparison.OrdinalIgnoreCase))));
+            if (process == null)
+            {
+                Console.Error.WriteLine(path + ": no export format for " + pattern);
+                return false;
+            }
+            Type wizardType = ClassManager.GetAssemblySubclasses(process.GetType().Assembly, typeof(ExportDataWizardModel)).FirstOrDefault()
+                ?? typeof(ExportDataWizardModel);
+            ExportDataWizardModel wizard = (ExportDataWizardModel)wizardType.CreateInstance(process);
+            SelectExportDataPageViewModel select = (SelectExportDataPageViewModel)wizard.CurrentPage;
+            // What ticking the log's box does: the box sets IsSelected, then runs SelectCommand.
+            TALBERO.Data.View.ObservationViewModel observation = select.ObservationCollectionViewModel.ObservationSet.First(o => o.Data == log);
+            observation.IsSelected = true;
+            select.ObservationCollectionViewModel.SelectCommand.Execute(observation);
+            while (wizard.CurrentPage != null)
+                wizard.NextCommand.Execute();
+            process.FileName = path;
+            bool done = process.Run();
+            Console.WriteLine(done ? "exported " + path : path + ": export failed");
+            return done;
+        }
+    }
+}
