@@ -4,6 +4,10 @@ using System.IO;
 using System.Linq;
 using TALBERO.Base;
 using TALBERO.Data;
+using TALBERO.Files.DLIS;
+using TALBERO.Files.DLIS.Core;
+using TALBERO.Files.LAS;
+using TALBERO.Files.LAS.Import;
 using TALBERO.Reading;
 using TALBERO.Writing;
 
@@ -28,6 +32,8 @@ namespace Example
                 else if (args[i] == "--load" && i + 1 < args.Length) load = args[++i];
                 else files.Add(args[i]);
             }
+            // A host keeps its settings, templates and logs beside itself.
+            ApplicationExt.SettingsDirectory = AppContext.BaseDirectory;
             foreach (string format in formats)
                 AssemblyLoadManager.LoadAssemblyFromFile(Path.Combine(AppContext.BaseDirectory, format), false);
 
@@ -35,7 +41,7 @@ namespace Example
             string message;
             if (load != null && !GlobalData.ReadData(load, out message))
             {
-                Console.Error.WriteLine(load + ": " + message);
+                Console.Error.WriteLine(load + ": " + (message.Length > 0 ? message : "not a project that can be read"));
                 return 1;
             }
             if (files.Count > 0 && !Import(files))
@@ -71,13 +77,35 @@ namespace Example
                 {
                     Type first = ClassManager.GetAssemblySubclasses(manager.CurrentDataFile.GetType().Assembly, typeof(SelectUserDataViewModel))
                         .FirstOrDefault(t => t.GetCustomAttributes(typeof(FirstStepAttribute), false).Length > 0);
-                    if (first != null)
-                        first.CreateInstance(manager.CurrentDataFile);
+                    object page = first != null ? first.CreateInstance(manager.CurrentDataFile) : null;
+                    ChooseParameters(manager.CurrentDataFile, page);
                     manager.Next();
                 };
                 manager.RunSync();
             }
             return failed.Count == 0;
+        }
+
+        /// <summary>
+        /// The parameter pages build their tables with WPF images, so what ticking every row there
+        /// does is done here: each parameter of the file goes into its parameter list. LAS's depth
+        /// curve is the depth, not a channel, as its channel page shows it.
+        /// </summary>
+        private static void ChooseParameters(DataFile file, object page)
+        {
+            LasSelectCanalViewModel lasPage = page as LasSelectCanalViewModel;
+            if (lasPage != null && lasPage.DepthCurve != null)
+                lasPage.DepthCurve.Selected = false;
+            LasFile las = file as LasFile;
+            if (las != null)
+                foreach (LasSection section in new[] { LasSection.Well, LasSection.Parameter })
+                    foreach (LasParameter p in las.GetParameters(section))
+                        las.ParametersSection.Parameters.Add(new DataFileParametersItem(p.Mnemonics, p.Data, p.Units, p.Description));
+            DLISFile dlis = file as DLISFile;
+            if (dlis != null)
+                foreach (LogicalFile logicalFile in dlis.DlisReader.LogicalFiles)
+                    foreach (StaticParameter p in logicalFile.PARAMETER)
+                        logicalFile.Parameters.Parameters.Add(new DataFileParametersItem(p.Name, p.Value, p.Units, p.LONGNAME));
         }
 
         private static void Report(List<string> failed, string file, DataFileNotLoadedReason reason)

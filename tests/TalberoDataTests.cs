@@ -82,6 +82,7 @@ namespace Tests
         {
             Assert.True(new Depth(1.0004) == new Depth(1.0001));
             Assert.True(new Depth(1.002) > new Depth(1.001));
+            Assert.Equal("", Depth.IncorrectDepth.ToString());
             Assert.Equal(new Depth(12.5), new DepthTypeConverter().ConvertFrom(null, System.Globalization.CultureInfo.InvariantCulture, "12.5"));
             DepthCollection depths = new DepthCollection(new double[] { 100, 100.5, 101, 101.5 });
             Assert.Equal(2, depths.FindBottomDepthIndex(new Depth(100.7)));

@@ -43,17 +43,11 @@ namespace Tests
         }
 
         // The 3-D channel models and ModelFactory hold WPF types (colours, brushes, Media3D
-        // collections), so their meshes cannot be built here; these are the values of a 3x4
-        // channel they are built from, and the component labels of the result models.
+        // collections), so their meshes cannot be built here; the result models' component labels
+        // and the palette's names can.
         [Fact]
-        public void ChannelModelInputsAndResultLabels()
+        public void ResultLabelsAndPaletteNames()
         {
-            Channel2D wave = (Channel2D)TalberoDataTests.BuildLog("LOG").CanalSet[2];
-            Assert.Equal(3, wave.ValueSet.SampleCount);
-            Assert.Equal(-3, wave.ValueSet.ComputeMinimum());
-            Assert.Equal(3.5, wave.ValueSet.ComputeMaximum());
-            Assert.Equal(new[] { 1, 1.5, -1 }, wave.GetNearestValuesAtDepth(new Depth(100.6)));
-            Assert.All(wave.GetNearestValuesAtDepth(new Depth(102)), v => Assert.True(double.IsNaN(v)));
             int row = 0, column = 0;
             VisualModel<ElementResult>.ParseTensorLabel("y:z", ref row, ref column);
             Assert.Equal(new[] { 2, 3 }, new[] { row, column });

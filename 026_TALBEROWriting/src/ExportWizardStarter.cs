@@ -70,10 +70,6 @@ namespace TALBERO.Writing {
         }
 
         /// <summary>
-        /// Joins each process filter with "|", which is the separator SaveFileDialog expects
-        /// between filter pairs. For example "A|*.a" and "B|*.b" become "A|*.a|B|*.b".
-        /// </summary>
-        /// <summary>
         /// The process whose filter holds the 1-based filter pair index, or -1.
         /// </summary>
         private static int ProcessIndexOfFilter(IList<ExportProcess> processList, int filterIndex) {
@@ -85,6 +81,10 @@ namespace TALBERO.Writing {
             return -1;
         }
 
+        /// <summary>
+        /// Joins each process filter with "|", which is the separator SaveFileDialog expects
+        /// between filter pairs. For example "A|*.a" and "B|*.b" become "A|*.a|B|*.b".
+        /// </summary>
         private static string CreateFilesFilterExtension(IList<ExportProcess> processList) {
             var exportWindowFilter=String.Empty;
             foreach (var exportProcess in processList) {

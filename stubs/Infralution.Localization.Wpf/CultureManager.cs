@@ -1,6 +1,5 @@
 // Stand-in for the Infralution.Localization.Wpf library, which no package registry here serves:
 // only the member this program calls.
-using System;
 using System.Globalization;
 using System.Threading;
 
@@ -15,7 +14,7 @@ namespace Infralution.Localization.Wpf
 
         /// <summary>
         /// The user interface culture: the current thread's until one is set. Setting it makes it the
-        /// current thread's UI culture and raises UICultureChanged.
+        /// current thread's UI culture.
         /// </summary>
         public static CultureInfo UICulture
         {
@@ -24,11 +23,7 @@ namespace Infralution.Localization.Wpf
             {
                 uiCulture = value;
                 Thread.CurrentThread.CurrentUICulture = value;
-                if (UICultureChanged != null)
-                    UICultureChanged(null, EventArgs.Empty);
             }
         }
-
-        public static event EventHandler UICultureChanged;
     }
 }

@@ -304,6 +304,7 @@ namespace TALBERO.WPF.Controls.FoldersView
             proc.StartInfo.Arguments = "view \"" + (computerName ?? "").Replace("\"", "") + "\"";
             proc.StartInfo.RedirectStandardOutput = true;
             proc.StartInfo.UseShellExecute = false;
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             proc.StartInfo.StandardOutputEncoding = Encoding.GetEncoding(866);
             proc.StartInfo.CreateNoWindow = true;
             if (proc.Start())
