@@ -39,23 +39,23 @@ namespace TALBERO.Data.Resource
             // so the bitmap must be present under Images.
             if(kind == Iconkind.Canal2D)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/Canal2DIconImage.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/Canal2DIconImage.bmp", UriKind.Relative));
             }
             else if (kind == Iconkind.Canal1D)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/CanalItem.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/CanalItem.bmp", UriKind.Relative));
             }
             else if (kind == Iconkind.Defectogram)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/DefectogramIconImage.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/DefectogramIconImage.bmp", UriKind.Relative));
             }
             else if (kind == Iconkind.WaveSignal)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/WaveSignalIconImage.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/WaveSignalIconImage.bmp", UriKind.Relative));
             }
             else if (kind == Iconkind.Evolvent)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/EvolventIconImage.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/EvolventIconImage.bmp", UriKind.Relative));
             }
             else
                 (d as CanalIcon).img.Source = null;
@@ -91,11 +91,11 @@ namespace TALBERO.Data.Resource
             // whichever property changed last decides the icon.
             if (Size > 1)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/WaveSignalIconImage.bmp", UriKind.Relative));               
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/WaveSignalIconImage.bmp", UriKind.Relative));               
             }
             else
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/CanalItem.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/CanalItem.bmp", UriKind.Relative));
             }
         }
 
@@ -126,20 +126,20 @@ namespace TALBERO.Data.Resource
             // matched below.
             if (Kind == null)
             {
-                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/Canal2DIconImage.bmp", UriKind.Relative));
+                (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/Canal2DIconImage.bmp", UriKind.Relative));
             }
             else
             {
                 // The type tests run in this order, so a kind deriving from more than one listed
                 // type takes the first match.
                 if (Kind.CanalKind is WaveSignal)
-                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/WaveSignalIconImage.bmp", UriKind.Relative));
+                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/WaveSignalIconImage.bmp", UriKind.Relative));
                 else if (Kind.CanalKind is Defectogram)
-                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/DefectogramIconImage.bmp", UriKind.Relative));
+                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/DefectogramIconImage.bmp", UriKind.Relative));
                 else if (Kind.CanalKind is Evolvent)
-                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/EvolventIconImage.bmp", UriKind.Relative));
+                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/EvolventIconImage.bmp", UriKind.Relative));
                 else                
-                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("Images/Canal2DIconImage.bmp", UriKind.Relative));
+                    (d as CanalIcon).img.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("/TALBERO.Data;component/Images/Canal2DIconImage.bmp", UriKind.Relative));
             }
 
 

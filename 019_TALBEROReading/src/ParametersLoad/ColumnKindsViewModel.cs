@@ -31,15 +31,15 @@ namespace TALBERO.Reading.ParametersLoad
       if (items.Count == 0)
       {
         ColumnKindsViewModelItem none = new ColumnKindsViewModelItem(
-          ParametersLoadResource.None, "Images/none.png");
+          ParametersLoadResource.None, "/TALBERO.Reading;component/Images/none.png");
         ColumnKindsViewModelItem id = new ColumnKindsViewModelItem(
-          ParametersLoadResource.Mnemonic, "Images/ID.ico");
+          ParametersLoadResource.Mnemonic, "/TALBERO.Reading;component/Images/ID.ico");
         ColumnKindsViewModelItem value = new ColumnKindsViewModelItem(
-          ParametersLoadResource.Value, "Images/value.png");
+          ParametersLoadResource.Value, "/TALBERO.Reading;component/Images/value.png");
         ColumnKindsViewModelItem unit = new ColumnKindsViewModelItem(
-          ParametersLoadResource.Units, "Images/Units.ico");
+          ParametersLoadResource.Units, "/TALBERO.Reading;component/Images/Units.ico");
         ColumnKindsViewModelItem description = new ColumnKindsViewModelItem(
-          ParametersLoadResource.Description, "Images/Description.png");
+          ParametersLoadResource.Description, "/TALBERO.Reading;component/Images/Description.png");
 
         // The order here must match the ColumnKind values, because the list index is cast directly
         // to the enum.
