@@ -75,8 +75,8 @@ namespace Example
                 manager.LoadDataErrorEvent += (s, e) => Report(failed, manager.CurrentDataFile.Name, DataFileNotLoadedReason.LoadError);
                 manager.SelectUserDataEvent += (s, e) =>
                 {
-                    Type first = ClassManager.GetAssemblySubclasses(manager.CurrentDataFile.GetType().Assembly, typeof(SelectUserDataViewModel))
-                        .FirstOrDefault(t => t.GetCustomAttributes(typeof(FirstStepAttribute), false).Length > 0);
+                    Type first = DataLoadManagerViewModel.GetFirstSelectUserDataStep(
+                        ClassManager.GetAssemblySubclasses(manager.CurrentDataFile.GetType().Assembly, typeof(SelectUserDataViewModel)));
                     object page = first != null ? first.CreateInstance(manager.CurrentDataFile) : null;
                     ChooseParameters(manager.CurrentDataFile, page);
                     manager.Next();
@@ -138,19 +138,15 @@ namespace Example
         /// </summary>
         private static bool Export(WellLog log, string path)
         {
-            ClassManager processes = new ClassManager();
-            processes.RegisterClassHierarchy(typeof(ExportProcess), false);
             string pattern = "*" + Path.GetExtension(path);
-            ExportProcess process = processes.Classes.Select(t => (ExportProcess)t.CreateInstance())
+            ExportProcess process = ExportWizardStarter.CreateProcesses()
                 .FirstOrDefault(p => p.Filter.Split('|').Any(f => f.Split(';').Any(x => string.Equals(x.Trim(), pattern, StringComparison.OrdinalIgnoreCase))));
             if (process == null)
             {
                 Console.Error.WriteLine(path + ": no export format for " + pattern);
                 return false;
             }
-            Type wizardType = ClassManager.GetAssemblySubclasses(process.GetType().Assembly, typeof(ExportDataWizardModel)).FirstOrDefault()
-                ?? typeof(ExportDataWizardModel);
-            ExportDataWizardModel wizard = (ExportDataWizardModel)wizardType.CreateInstance(process);
+            ExportDataWizardModel wizard = ExportWizardStarter.CreateWizard(process);
             SelectExportDataPageViewModel select = (SelectExportDataPageViewModel)wizard.CurrentPage;
             // What ticking the log's box does: the box sets IsSelected, then runs SelectCommand.
             TALBERO.Data.View.ObservationViewModel observation = select.ObservationCollectionViewModel.ObservationSet.First(o => o.Data == log);

@@ -408,7 +408,7 @@ namespace TALBERO.Reading
             return vm != null ? vm.Next() : null;
 		}
 
-		private static Type GetFirstSelectUserDataStep(IList<Type> types)
+		public static Type GetFirstSelectUserDataStep(IList<Type> types)
 		{
 			// A single subclass is used as is; with several, the one marked FirstStepAttribute
 			// starts the chain, and null is returned if none is marked.

@@ -56,6 +56,12 @@ namespace TALBERO.Writing {
         }
 
         private static bool DoWizard(ExportProcess exportProcess) {
+            var win=new ExportDataWizard(CreateWizard(exportProcess));
+            // ShowDialog returns a nullable bool, so a closed or cancelled window counts as false.
+            return win.ShowDialog() == true;
+        }
+
+        public static ExportDataWizardModel CreateWizard(ExportProcess exportProcess) {
             // A wizard subclass from the process's own assembly is used if there is one; only the
             // first one found is used, and the base wizard is the fallback.
             var wizardTypes = ClassManager.GetAssemblySubclasses(exportProcess.GetType().Assembly,
@@ -63,10 +69,7 @@ namespace TALBERO.Writing {
             Type wizardType = wizardTypes.Count == 0
                                   ? typeof (ExportDataWizardModel)
                                   : wizardTypes[0];
-            var wizard = wizardType.CreateInstance(exportProcess) as ExportDataWizardModel;
-            var win=new ExportDataWizard(wizard);
-            // ShowDialog returns a nullable bool, so a closed or cancelled window counts as false.
-            return win.ShowDialog() == true;
+            return wizardType.CreateInstance(exportProcess) as ExportDataWizardModel;
         }
 
         /// <summary>
@@ -100,7 +103,7 @@ namespace TALBERO.Writing {
         /// Every registered ExportProcess class is instantiated, and only those whose CanRun
         /// returns true are kept; this list order sets the filter order.
         /// </summary>
-        private static IList<ExportProcess> CreateProcesses() {
+        public static IList<ExportProcess> CreateProcesses() {
             var classManager = new ClassManager();
             classManager.RegisterClassHierarchy(typeof(ExportProcess), false);
             var processList=new List<ExportProcess>(classManager.ClassCount);
