@@ -109,22 +109,14 @@ namespace Tests
             GlobalData.Instance.Clear();
         }
 
-        static CurveValues Values(params double[] values)
-        {
-            CurveValues result = new CurveValues();
-            foreach (double v in values)
-                result.Add(v);
-            return result;
-        }
-
         [Fact]
         public void ExportedLogReadsBack()
         {
             GlobalData.Instance.Clear();
             DepthCollection depths = new DepthCollection(new double[] { 100, 100.5, 101, 101.5 });
             WellLog log = new WellLog("EXPORTED");
-            log.AddCanal(new Curve("GR", depths, Values(double.NaN, 20, 30, 40)) { Units = "GAPI" });
-            log.AddCanal(new Curve("RHOB", depths, Values(2.1, 2.2, 2.3, 2.4)) { Units = "G/C3" });
+            log.AddCanal(new Curve("GR", depths, TalberoDataTests.Values(double.NaN, 20, 30, 40)) { Units = "GAPI" });
+            log.AddCanal(new Curve("RHOB", depths, TalberoDataTests.Values(2.1, 2.2, 2.3, 2.4)) { Units = "G/C3" });
             log.Parameters.Add(new Parameter<object>("Well name", "W-7"));
             GlobalData.Instance.AddObservation(log);
 

@@ -33,18 +33,12 @@ namespace Tests
         static WellLog BuildLog(int waveSamples)
         {
             DepthCollection depths = new DepthCollection(new double[] { 100, 100.5, 101, 101.5 });
-            CurveValues gr = new CurveValues();
-            foreach (double v in new double[] { 10, 20.5, double.NaN, 40 })
-                gr.Add(v);
-            CurveValues sp = new CurveValues();
-            foreach (double v in new double[] { -1, -2.25, 3, 4 })
-                sp.Add(v);
             Channel2DValues wave = new Channel2DValues(waveSamples);
             for (int i = 0; i < 4; i++)
                 wave.Add(Enumerable.Range(0, waveSamples).Select(s => (double)(i * 10 + s % 7)).ToArray());
             WellLog log = new WellLog("LOG");
-            log.AddCanal(new Curve("GR", depths, gr) { Units = "API" });
-            log.AddCanal(new Curve("SP", depths, sp) { Units = "MV" });
+            log.AddCanal(new Curve("GR", depths, TalberoDataTests.Values(10, 20.5, double.NaN, 40)) { Units = "API" });
+            log.AddCanal(new Curve("SP", depths, TalberoDataTests.Values(-1, -2.25, 3, 4)) { Units = "MV" });
             log.AddCanal(new Channel2D("WAVE", depths, wave, new WaveSignal()));
             return log;
         }

@@ -10,18 +10,20 @@ namespace Tests
     [Collection("GlobalData")]
     public class TalberoDataTests
     {
+        internal static CurveValues Values(params double[] values)
+        {
+            CurveValues result = new CurveValues();
+            foreach (double v in values)
+                result.Add(v);
+            return result;
+        }
+
         internal static WellLog BuildLog(string name)
         {
             DepthCollection depths = new DepthCollection(new double[] { 100, 100.5, 101, 101.5 });
-            CurveValues gr = new CurveValues();
-            foreach (double v in new double[] { 10, 20, double.NaN, 40 })
-                gr.Add(v);
             WellLog log = new WellLog(name);
-            log.AddCanal(new Curve("GR", depths, gr));
-            CurveValues gr2 = new CurveValues();
-            foreach (double v in new double[] { 1, 2, 3, 4 })
-                gr2.Add(v);
-            log.AddCanal(new Curve("GR", depths, gr2) { Units = "API" });
+            log.AddCanal(new Curve("GR", depths, Values(10, 20, double.NaN, 40)));
+            log.AddCanal(new Curve("GR", depths, Values(1, 2, 3, 4)) { Units = "API" });
             Channel2DValues wave = new Channel2DValues(3);
             for (int i = 0; i < 4; i++)
                 wave.Add(new double[] { i, i + 0.5, -i });
