@@ -78,6 +78,14 @@ namespace TALBERO.Data.View
             buttonDelete.IsEnabled = !(sel == null);
         }
 
+        /// <summary>
+        /// The grid's pending edit is committed before the result is read
+        /// </summary>
+        protected override bool ValidateData()
+        {
+            return dataParameters.CommitEdit(DataGridEditingUnit.Row, true);
+        }
+
         public static bool EditObservationParameters(WellLog data)
         {
             var ObservParamDlg = new TALBERO.Data.View.ObservationParametersDialog(data);

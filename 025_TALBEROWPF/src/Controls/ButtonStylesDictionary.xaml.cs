@@ -9,6 +9,11 @@ namespace TALBERO.WPF.Controls
     /// </summary>
     public partial class ButtonStylesDictionary
     {
+        public ButtonStylesDictionary()
+        {
+            InitializeComponent();
+        }
+
         private void OnOKClick( object sender, RoutedEventArgs e )
         {
             var clickTarget = e.Source as Button;
