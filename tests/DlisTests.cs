@@ -11,6 +11,7 @@ using TALBERO.Files.DLIS.Core.Input;
 using TALBERO.Files.DLIS.Export;
 using TALBERO.Files.DLIS.Import;
 using TALBERO.Reading;
+using TALBERO.Tmpl.Templates;
 using TALBERO.Writing;
 using Xunit;
 
@@ -90,6 +91,36 @@ namespace Tests
             Assert.Equal(new double[] { 2, 2.25, -2, 8 }, read.GetSamples(2));
             Assert.Equal(new[] { "WELL=W-1", "BS=0.2 m Bit size" },
                 log.Parameters.Select(p => (p.Name + "=" + p.Value + " " + p.Units + " " + p.Description).Trim()).ToArray());
+        }
+
+        [Fact]
+        public void SavedTemplateNamesTheTableApplyReads()
+        {
+            GlobalData.Instance.Clear();
+            GlobalData.Instance.AddObservation(BuildLog(1));
+            ExportDlisWizardModel wizard = new ExportDlisWizardModel(new ExportDlis());
+            ((SelectExportDataPageViewModel)wizard.CurrentPage).ObservationCollectionViewModel.SelectAllCommand.Execute();
+            wizard.NextCommand.Execute();
+            DlisTemplatePageViewModel page = (DlisTemplatePageViewModel)wizard.CurrentPage;
+            page.Parameters[1].IsChecked = true;
+            string settings = ApplicationExt.SettingsDirectory;
+            ApplicationExt.SettingsDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            try
+            {
+                page.TemplateSelection.TemplateName = "DLIS BS";
+                page.TemplateSelection.SaveToTemplateCommand.Execute();
+                // Applying builds a WPF dialog in its base method: the saved table is read as it reads it.
+                TALBERO.Tmpl.Templates.Parameters.ParametersTable table = FormatTemplates.Templates.FindByName("DLIS BS").ParametersTables.Single();
+                Assert.Equal(DlisIdentifierResource.PARAMETER, table.Name);
+                Assert.Equal("BS", table.Rows.Single().Mnemonic);
+            }
+            finally
+            {
+                FormatTemplates.Templates.Clear();
+                Directory.Delete(ApplicationExt.SettingsDirectory, true);
+                ApplicationExt.SettingsDirectory = settings;
+                GlobalData.Instance.Clear();
+            }
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace TALBERO.Files.DLIS.Export
             template.FileFormat = IdentifierResource.Extensions;
             ParametersTable table = new ParametersTable
                                         {
-                                            Name = DLISResources.Parameters,
+                                            Name = DlisIdentifierResource.PARAMETER,
                                             IdColumn = DLISResources.Parameter,
                                             ValueColumn = DLISResources.Value,
                                             UnitsColumn = DLISResources.Units,
