@@ -111,12 +111,9 @@ namespace TALBERO.Threading
                 {
                     result = Task();
                 }
-                catch (ThreadAbortException)
+                catch (ThreadInterruptedException)
                 {
                     aborted = true;
-                    // Without ResetAbort the abort would be re-raised at the end of the catch, and
-                    // finishTime would stay unset.
-                    Thread.ResetAbort();
                 }
                 catch (Exception ex)
                 {

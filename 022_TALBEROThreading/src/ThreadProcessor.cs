@@ -67,8 +67,8 @@ namespace TALBERO.Threading
         }
 
         /// <summary>
-        /// Thread.Abort raises ThreadAbortException inside the task; ExceptionSafeThreadTask
-        /// catches it and resets it, so the finish time is still recorded.
+        /// Thread.Interrupt raises ThreadInterruptedException inside a task that waits, sleeps or
+        /// joins; ExceptionSafeThreadTask catches it, so the finish time is still recorded.
         /// </summary>
         public void AbortTask()
         {
@@ -78,7 +78,7 @@ namespace TALBERO.Threading
             }
             if (thread.IsAlive)
             {
-                thread.Abort();
+                thread.Interrupt();
             }
         }
 
