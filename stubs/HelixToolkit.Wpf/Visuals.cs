@@ -24,7 +24,10 @@ namespace HelixToolkit.Wpf
 
         public HelixViewport3D()
         {
-            Content = viewport;
+            // A transparent background makes the empty scene hit-testable, for drops and clicks.
+            Grid host = new Grid { Background = Brushes.Transparent };
+            host.Children.Add(viewport);
+            Content = host;
         }
 
         public Viewport3D Viewport
@@ -39,10 +42,23 @@ namespace HelixToolkit.Wpf
     }
 
     /// <summary>
-    /// A visual whose content is one geometry model.
+    /// A visual whose content is one geometry model; the two end points, material and visibility
+    /// set on it are held, with no mesh to draw.
     /// </summary>
     public abstract class MeshElement3D : ModelVisual3D
     {
+        public static readonly DependencyProperty Point1Property =
+            DependencyProperty.Register("Point1", typeof(Point3D), typeof(MeshElement3D));
+
+        public static readonly DependencyProperty Point2Property =
+            DependencyProperty.Register("Point2", typeof(Point3D), typeof(MeshElement3D));
+
+        public static readonly DependencyProperty MaterialProperty =
+            DependencyProperty.Register("Material", typeof(Material), typeof(MeshElement3D));
+
+        public static readonly DependencyProperty VisibleProperty =
+            DependencyProperty.Register("Visible", typeof(bool), typeof(MeshElement3D), new PropertyMetadata(true));
+
         private readonly GeometryModel3D model = new GeometryModel3D();
 
         protected MeshElement3D()
@@ -54,12 +70,59 @@ namespace HelixToolkit.Wpf
         {
             get { return model; }
         }
+
+        public Point3D Point1
+        {
+            get { return (Point3D)GetValue(Point1Property); }
+            set { SetValue(Point1Property, value); }
+        }
+
+        public Point3D Point2
+        {
+            get { return (Point3D)GetValue(Point2Property); }
+            set { SetValue(Point2Property, value); }
+        }
+
+        public Material Material
+        {
+            get { return (Material)GetValue(MaterialProperty); }
+            set { SetValue(MaterialProperty, value); }
+        }
+
+        public bool Visible
+        {
+            get { return (bool)GetValue(VisibleProperty); }
+            set { SetValue(VisibleProperty, value); }
+        }
     }
 
+    /// <summary>
+    /// A tube from Point1 to Point2 with the given outer and inner diameters.
+    /// </summary>
     public class PipeVisual3D : MeshElement3D
     {
+        public static readonly DependencyProperty DiameterProperty =
+            DependencyProperty.Register("Diameter", typeof(double), typeof(PipeVisual3D));
+
+        public static readonly DependencyProperty InnerDiameterProperty =
+            DependencyProperty.Register("InnerDiameter", typeof(double), typeof(PipeVisual3D));
+
+        public double Diameter
+        {
+            get { return (double)GetValue(DiameterProperty); }
+            set { SetValue(DiameterProperty, value); }
+        }
+
+        public double InnerDiameter
+        {
+            get { return (double)GetValue(InnerDiameterProperty); }
+            set { SetValue(InnerDiameterProperty, value); }
+        }
     }
 
+    /// <summary>
+    /// An arrow from Point1 to Point2.
+    /// </summary>
     public class ArrowVisual3D : MeshElement3D
     {
     }
@@ -107,8 +170,28 @@ namespace HelixToolkit.Wpf
         }
     }
 
+    /// <summary>
+    /// A text at a position in the scene.
+    /// </summary>
     public class BillboardTextVisual3D : ModelVisual3D
     {
+        public static readonly DependencyProperty TextProperty =
+            DependencyProperty.Register("Text", typeof(string), typeof(BillboardTextVisual3D));
+
+        public static readonly DependencyProperty PositionProperty =
+            DependencyProperty.Register("Position", typeof(Point3D), typeof(BillboardTextVisual3D));
+
+        public string Text
+        {
+            get { return (string)GetValue(TextProperty); }
+            set { SetValue(TextProperty, value); }
+        }
+
+        public Point3D Position
+        {
+            get { return (Point3D)GetValue(PositionProperty); }
+            set { SetValue(PositionProperty, value); }
+        }
     }
 
     /// <summary>
