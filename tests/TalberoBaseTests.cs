@@ -23,6 +23,8 @@ namespace Tests
         public event PropertyChangedEventHandler PropertyChanged;
     }
 
+    // ClassManager logs the types it cannot load to the shared settings folder.
+    [Collection("GlobalData")]
     public class TalberoBaseTests
     {
         [Fact]

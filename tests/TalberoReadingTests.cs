@@ -10,6 +10,8 @@ using Xunit;
 
 namespace Tests
 {
+    // A template file that fails to load is logged to the shared settings folder.
+    [Collection("GlobalData")]
     public class TalberoReadingTests
     {
         [Fact]
