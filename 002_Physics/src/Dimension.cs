@@ -122,7 +122,13 @@ namespace Physics
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Skips slot 0 to agree with ==.
+			int hash = 17;
+			for (int i = 1; i < fExponents.Length; i++)
+			{
+				hash = unchecked(hash * 31 + fExponents[i]);
+			}
+			return hash;
 		}
 		
 		public static Dimension operator * (Dimension x, Dimension y)
