@@ -252,9 +252,10 @@ namespace Physics.Units
 		//-------------------------------------------------------------		
 		public override double Inverse (double __base)
 		{
-			// Takes the root, applies the base's Inverse, raises the result, then divides by
-			// prefix^Exponent and Factor. For a zero-based linear base this undoes Direct.
+			// Divides by Factor, takes the root, applies the base's Inverse, raises the result,
+			// then divides by prefix^Exponent. For a zero-based linear base this undoes Direct.
 			if (fExponent != 0) {			
+				__base = __base / fFactor;
 				double I = Math.Sign (__base);
 				double __result;
 				double __exponent;
@@ -273,7 +274,7 @@ namespace Physics.Units
 				else
 					__exponent = 1;
 				__exponent = Math.Pow (__exponent, fExponent);
-				__result = __result * __exponent / fFactor;
+				__result = __result * __exponent;
 				return __result;
 			} else {
 				return __base / fFactor;
