@@ -35,8 +35,9 @@ namespace Physics.Units
       if (TypeRecource.GetTypeValueResource(manager, culture, u.GetType(), "Symbol", out ss))
       {
         // The localized symbol goes into the same lookup as the invariant one, so parsing accepts
-        // both, and Add throws if the two are equal.
-        fRegisteredSymbols.Add(ss, u);
+        // both; it is added only when the two differ.
+        if (ss != u.Symbol)
+          fRegisteredSymbols.Add(ss, u);
         fCultureSymbols.Add(u.Symbol, ss);
       }
     }
@@ -47,7 +48,8 @@ namespace Physics.Units
       string ss;
       if (TypeRecource.GetTypeValueResource(manager, culture, prefix.GetType(), "Prefix", out ss))
       {
-        fRegisteredPrefixes.Add(ss, prefix);
+        if (ss != prefix.Prefix())
+          fRegisteredPrefixes.Add(ss, prefix);
         fCulturePrefixes.Add(prefix.Prefix(), ss);
       }
     }
