@@ -377,9 +377,16 @@ namespace Physics.Values
 
         public override int GetHashCode()
         {
-            // The hash comes from object identity, so two instances that are equal by == get
-            // different hashes and do not match as dictionary keys.
-            return base.GetHashCode();
+            // The hash comes from the value brought to the common base with Direct, as in ==, so
+            // instances that are equal by == get the same hash.
+            try
+            {
+                return fUnit.Direct(fValue).GetHashCode();
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
         }
 
         /// <summary>
