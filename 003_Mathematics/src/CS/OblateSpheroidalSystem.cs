@@ -64,9 +64,9 @@ namespace Mathematics.CS
             // the hemisphere, giving a latitude in [-π/2, π/2]. Atan2 returns the azimuth in (-π,
             // π].
             return new Vector3D(
-                Functions.Arccosh(f * (f1 + f2)),
+                Functions.Arccosh(Math.Max(1.0, f * (f1 + f2))),
                 Math.Atan2(RelativePoint.X2, RelativePoint.X1),
-                Math.Sign(RelativePoint.X3) * Math.Acos(f * (f1 - f2)));
+                (RelativePoint.X3 < 0 ? -1.0 : 1.0) * Math.Acos(f * (f1 - f2)));
         } // RelativeToLocal
 
         /// <summary>
