@@ -60,7 +60,7 @@ public sealed class ToroidalSystem : ParametricSystem
 		// cc is zero and X1 is infinite.
 		return new Vector3D (System.Math.Log (bb / cc),
 		                     System.Math.Atan2 (RelativePoint.X2, RelativePoint.X1),
-		                     System.Math.Sign (RelativePoint.X3) * System.Math.Acos  (-0.5 * (4 * c * c - bb * bb - cc * cc) / (bb * cc)));
+		                     (RelativePoint.X3 < 0 ? -1 : 1) * System.Math.Acos  (System.Math.Max (-1.0, -0.5 * (4 * c * c - bb * bb - cc * cc) / (bb * cc))));
 	}
 	/// <summary>
 	/// Возвращает коэффициенты Ляме для локальной точки.
