@@ -34,13 +34,13 @@ namespace Mathematics.CS
 
             t2.X11 = c.X2;
             t2.X12 = 0;
-            t2.X13 = -s.X2;
+            t2.X13 = s.X2;
 
             t2.X21 = 0;
             t2.X22 = 1;
             t2.X23 = 0;
 
-            t2.X31 = s.X2;
+            t2.X31 = -s.X2;
             t2.X32 = 0;
             t2.X33 = c.X2;
 
