@@ -531,7 +531,7 @@ namespace Mathematics.LA
 				return false;
 			for (Int32 i = 0; i < rows; i++)
 				for (Int32 j = 0; j < cols; j++)
-					if (Math.Abs(v1.Data[i][j] - v2.Data[i][j]) > FPrecision)
+					if (!(Math.Abs(v1.Data[i][j] - v2.Data[i][j]) <= FPrecision))
 						return false;
 			return true;
 		}
