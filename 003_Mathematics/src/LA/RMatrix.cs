@@ -636,7 +636,7 @@ namespace Mathematics.LA
       if(m != v2.RowCount || n != v2.ColumnCount) return false;
       for(int i=0; i<m; i++)
         for(int j=0; j<n; j++)
-          if(Math.Abs(v1.Data[i,j]-v2.Data[i,j])>FPrecision) return false;
+          if(!(Math.Abs(v1.Data[i,j]-v2.Data[i,j])<=FPrecision)) return false;
       return true;
     }
 
