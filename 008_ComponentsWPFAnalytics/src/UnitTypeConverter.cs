@@ -54,7 +54,7 @@ namespace Components.WPF.Analytics
                 }
                 return text;
             }
-            return base.ConvertTo(value, destinationType);
+            return base.ConvertTo(context, culture, value, destinationType);
         }
 	}
 }
