@@ -94,7 +94,7 @@ namespace Physics.Values
         {
             string _unit;
             // Dimensionless values print as the bare number, with no separator.
-            if (unit.Dimension != Dimension.Dimensionless)
+            if (unit != null && unit.Dimension != Dimension.Dimensionless)
             {
                 _unit = UnitToString(culture);
             }
