@@ -635,9 +635,9 @@ namespace TALBERO.Base.Algorithms {
         public static T[,] ToTwoDimensional<T>(this T[] data, int columnCount, int elementSize) {
             int rowCount = data.Length / columnCount;
             var output = new T[rowCount, columnCount];
-            // The copy length is elementSize * data.Length, so it must match the real byte size of
+            // The copy length is elementSize * rowCount * columnCount, so it must match the real byte size of
             // T and only works for primitive element types.
-            Buffer.BlockCopy(data, 0, output, 0, elementSize * data.Length);
+            Buffer.BlockCopy(data, 0, output, 0, elementSize * rowCount * columnCount);
             return output;
         }
 
