@@ -661,7 +661,7 @@ namespace TALBERO.Base.Algorithms
             T[,] result = new T[rowCount, columnCount];
             // BlockCopy works only for arrays of primitive types. elementSize must equal the
             // element size in bytes, because the count passed is in bytes.
-            System.Buffer.BlockCopy(data, 0, result, 0, elementSize * data.Length);
+            System.Buffer.BlockCopy(data, 0, result, 0, elementSize * rowCount * columnCount);
             return result;
         }
         #endregion
