@@ -65,18 +65,18 @@ namespace TALBERO.Base.Algorithms
 
         private void DoSmooth(double?[] expandedSourceArray, double?[] outputArray)
         {
-            int i;
+            int i, windowLast = expandedSourceArray.Length - outputArray.Length;
 
             switch (_smoothMethod)
             {
                 case SmoothMethod.AverageArithmetic:
-                    // Seeds the sliding window with the first pointCount - 1 padded items; each
-                    // pass adds one item, averages, then drops the oldest.
-                    List<double?> pointsOfWindow = expandedSourceArray.AsEnumerable().Where((value, index) => (index < pointCount - 1)).ToList();
+                    // Seeds the sliding window with the first windowLast padded items (twice the
+                    // actual padding); each pass adds one item, averages, then drops the oldest.
+                    List<double?> pointsOfWindow = expandedSourceArray.AsEnumerable().Where((value, index) => (index < windowLast)).ToList();
 
                     for (i = 0; i < outputArray.Length; i++)
                     {
-                        pointsOfWindow.Add(expandedSourceArray[i + pointCount - 1]);
+                        pointsOfWindow.Add(expandedSourceArray[i + windowLast]);
                         // Null points are left null; LINQ Average skips nulls, so a window holding
                         // some nulls averages only the present values.
                         if (outputArray[i].HasValue) outputArray[i] = pointsOfWindow.Average();
