@@ -41,11 +41,14 @@ namespace TALBERO.Base
             string result = string.Empty;
 
             // If full path lies inside the working directory, return the rest of it
-            if (fullPath.StartsWith(workingDirectory))
-                return fullPath.Substring(workingDirectory.Length+1);
+            string dir = workingDirectory.TrimEnd('\\', '/');
+            if (fullPath.TrimEnd('\\', '/') == dir)
+                return ".";
+            if (fullPath.Length > dir.Length && fullPath.StartsWith(dir) && (fullPath[dir.Length] == '\\' || fullPath[dir.Length] == '/'))
+                return fullPath.Substring(dir.Length+1);
 
             int firstPathPartLength = 0;
-            string[] cwdParts = workingDirectory.Split(new char[] { ':', '\\', '/' });
+            string[] cwdParts = dir.Split(new char[] { ':', '\\', '/' });
             string[] fullPathParts = fullPath.Split(new char[] { ':', '\\', '/' });
             if (cwdParts.Length > 0 && fullPathParts.Length > 0 && cwdParts[0] == fullPathParts[0])
             {
