@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace TALBERO.Base
@@ -31,16 +32,29 @@ namespace TALBERO.Base
         /// <returns>Скопированный объект.</returns>
         public static T DeepCopy<T>(T source)
         {
-            // Null input gives default(T), and a recursive call for a null field returns null the
-            // same way.
-            if (source == null) return default(T);
+            return (T)DeepCopy(source, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
+        }
+
+        private static Object DeepCopy(Object source, Dictionary<object, object> copies)
+        {
+            // Null gives null, and a primitive or a string is kept as it is. An object met before
+            // gives its one copy, so shared and circular references stay as in the source.
+            if (source == null) return null;
+            if (source.GetType().IsPrimitive || source is string) return source;
+            Object copy;
+            if (copies.TryGetValue(source, out copy)) return copy;
             MethodInfo memberwiseCloneMethod = source.GetType().GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-            T copy = (T)memberwiseCloneMethod.Invoke(source, null);
-            BindingFlags bindingFlags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-            foreach (FieldInfo fieldInfo in typeof(T).GetFields(bindingFlags))
+            copy = memberwiseCloneMethod.Invoke(source, null);
+            copies.Add(source, copy);
+            // The fields of the source's own type and of each base type are copied in turn.
+            BindingFlags bindingFlags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+            for (Type type = source.GetType(); type != null; type = type.BaseType)
             {
-                Object propValue = fieldInfo.GetValue(source);
-                fieldInfo.SetValue(copy, DeepCopy<Object>(propValue));
+                foreach (FieldInfo fieldInfo in type.GetFields(bindingFlags))
+                {
+                    Object propValue = fieldInfo.GetValue(source);
+                    fieldInfo.SetValue(copy, DeepCopy(propValue, copies));
+                }
             }
             return copy;
         }
