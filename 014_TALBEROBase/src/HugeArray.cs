@@ -203,9 +203,8 @@ namespace TALBERO.Base
                 file = MemoryMappedFileManager.ExpandFile(file, count * elementSize + elementSize);
                 MemoryMappedViewStream stream = MemoryMappedFileManager.GetStream(file, count * elementSize);
                 stream.Write(buffer, 0, buffer.Length);
+                count++;
             }
-
-            count++;
         }
 
         /// <summary>
@@ -221,25 +220,29 @@ namespace TALBERO.Base
             if (MemoryMappedFileManager.IsClosed(file))
                 file = MemoryMappedFileManager.Reopen(file);
 
-            file = MemoryMappedFileManager.ExpandFile(file, this.count * elementSize + count);
-
-            while (count > 0)
+            // The whole append holds the lock, so two Add calls can't write at the same offset.
+            lock (lockObject)
             {
-                int countToBeWritten = 0;
-                //  The lock protects access to the Stream's seek pointer.
-                //  This prevents a thread from initiating a seek operation
-                //  in the middle of another thread's seek+read/write operation.
-                lock (lockObject)
-                {
-                    MemoryMappedViewStream stream = MemoryMappedFileManager.GetStream(file, this.count * elementSize + bufferIndex);
-                    countToBeWritten = Math.Min(count, (int)(stream.Length - stream.Position));
-                    stream.Write(buffer, bufferIndex, countToBeWritten);
-                }
-                bufferIndex += countToBeWritten;
-                count -= countToBeWritten;
-            }
+                file = MemoryMappedFileManager.ExpandFile(file, this.count * elementSize + count);
 
-            this.count += data.Length;
+                while (count > 0)
+                {
+                    int countToBeWritten = 0;
+                    //  The lock protects access to the Stream's seek pointer.
+                    //  This prevents a thread from initiating a seek operation
+                    //  in the middle of another thread's seek+read/write operation.
+                    lock (lockObject)
+                    {
+                        MemoryMappedViewStream stream = MemoryMappedFileManager.GetStream(file, this.count * elementSize + bufferIndex);
+                        countToBeWritten = Math.Min(count, (int)(stream.Length - stream.Position));
+                        stream.Write(buffer, bufferIndex, countToBeWritten);
+                    }
+                    bufferIndex += countToBeWritten;
+                    count -= countToBeWritten;
+                }
+
+                this.count += data.Length;
+            }
         }
 
         /// <summary>
@@ -328,7 +331,7 @@ namespace TALBERO.Base
 
         protected virtual void Dispose(bool disposing)
         {
-            if (!disposed)
+            if (!disposed && file != null)
             {
                 string path = MemoryMappedFileManager.GetPath(file);
 
