@@ -141,6 +141,25 @@ namespace TALBERO.Base
 			base.InsertItem(index, item);
 		}
 
+		protected override void SetItem(int index, T item)
+		{
+			if (string.IsNullOrEmpty(item.Name))
+			{
+				throw new ArgumentException(EmptyNameErrorMessage());
+			}
+
+			T existing = FindByName(item.Name);
+			if (existing != null && !ReferenceEquals(existing, this[index]))
+			{
+				throw new InvalidOperationException(PrepareErrorMessage(item.Name));
+			}
+
+			UnsubscribeItemEvents(this[index]);
+			SubscribeItemEvents(item);
+
+			base.SetItem(index, item);
+		}
+
 		/// <summary>
 		/// Subscribes to collection items PropertyChanged events
 		/// </summary>
@@ -191,7 +210,7 @@ namespace TALBERO.Base
 			T senderItem = sender as T;
 			// The rename has already happened when this throws, so the duplicate name stays on the
 			// item; the exception only reaches the code that set the property.
-			if (e.PropertyName.Equals(PropertyExpression.GetName(() => senderItem.Name)))
+			if (string.Equals(e.PropertyName, PropertyExpression.GetName(() => senderItem.Name)))
 			{
 				foreach (T item in this)
 				{
