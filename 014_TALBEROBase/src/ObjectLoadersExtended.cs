@@ -50,6 +50,7 @@ namespace TALBERO.Base
         {
             if (bufferStream == null)
                 return null;
+            bufferStream.Position = 0;
             object result = formatter.Deserialize(bufferStream);
             return result;
         }
