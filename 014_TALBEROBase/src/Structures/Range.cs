@@ -234,8 +234,9 @@ namespace TALBERO.Base.Structures
         public virtual object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The value must be a boxed Range, or the unboxing cast throws. The output uses the
-            // current culture and the " - " separator.
-            return ((Range)value).ToString();
+            // binding culture and the " - " separator.
+            Range range = (Range)value;
+            return range.Start.ToString(culture) + " - " + range.End.ToString(culture);
         }
         
 
