@@ -178,9 +178,9 @@ namespace TALBERO.Data
             {
                 for (int i = x - 1; i >= 0; --i)
                 {
-                    // Stops at the first point <= depth going up, so the answer is the point just
-                    // after it, the first one >= depth.
-                    if (this[i] <= depth) return i+1;
+                    // Stops at the first point <= depth going up, so the answer is that point if it
+                    // equals depth, else the point just after it, the first one >= depth.
+                    if (this[i] <= depth) return this[i] == depth ? i : i+1;
                 }
                 return 0;
             }
@@ -200,7 +200,7 @@ namespace TALBERO.Data
             {
                 for (int i = x + 1; i <= Count - 1; ++i)
                 {
-                    if (this[i] >= depth) return i - 1;
+                    if (this[i] >= depth) return this[i] == depth ? i : i - 1;
                 }
                 return Count - 1;
             }
