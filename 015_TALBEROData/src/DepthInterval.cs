@@ -421,7 +421,8 @@ namespace TALBERO.Data
             {
                 // A Range is converted through its text form, so it must format as "top-bottom" to
                 // be accepted.
-                depthIntervalStr = ((Range)value).ToString();
+                Range range = (Range)value;
+                depthIntervalStr = range.Start.ToString(culture) + " - " + range.End.ToString(culture);
             }
             if (value is string)
             {
@@ -467,7 +468,7 @@ namespace TALBERO.Data
         {
             if (destinationType == typeof(string))
             {
-                return ((DepthInterval)value).ToString();
+                return ((DepthInterval)value).ToString(culture);
             }
             if (destinationType == typeof(Range))
             {
@@ -573,9 +574,9 @@ namespace TALBERO.Data
 
             double f, t;
 
-            // TryParse without a culture uses the current culture, not the culture argument. Any
+            // TryParse uses the culture argument. Any
             // parse failure, reversed order or bound outside FullDepthInterval gives Empty.
-            if (double.TryParse(from, out f) && double.TryParse(to, out t) && t >= f)
+            if (double.TryParse(from, NumberStyles.Float | NumberStyles.AllowThousands, culture, out f) && double.TryParse(to, NumberStyles.Float | NumberStyles.AllowThousands, culture, out t) && t >= f)
             {
                 // An Empty limit means there is no constraint.
                 if (FullDepthInterval == DepthInterval.Empty || FullDepthInterval.Include(new DepthInterval(new Depth(f), new Depth(t))))
@@ -628,7 +629,7 @@ namespace TALBERO.Data
 
             double f, t;
 
-            if (double.TryParse(from, out f) && double.TryParse(to, out t))
+            if (double.TryParse(from, NumberStyles.Float | NumberStyles.AllowThousands, cultureInfo, out f) && double.TryParse(to, NumberStyles.Float | NumberStyles.AllowThousands, cultureInfo, out t))
             {
                 // Equal ends are allowed, which gives a single-point interval.
                 if (t < f)
