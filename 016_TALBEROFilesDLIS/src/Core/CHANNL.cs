@@ -616,6 +616,12 @@ namespace TALBERO.Files.DLIS.Core
                 }
             }
 
+            // A channel without DIMENSION holds one element, as Size() counts it.
+            if (dimention.Count == 0)
+            {
+                dimention.Add(1);
+            }
+
             string axisName;
             {
                 // The last axis supplies the measurement point, but only when the last dimension
@@ -881,9 +887,9 @@ namespace TALBERO.Files.DLIS.Core
         {
             IList<CHANNL> SeparateCanals = new List<CHANNL>();
 
-            // Recursion stops at one dimension. Each call peels off the last dimension and makes
+            // Recursion stops at one dimension or fewer. Each call peels off the last dimension and makes
             // that many children, each with one fewer axis, dimension and element limit.
-            if (BigCanal.DIMENSION.Count == 1)
+            if (BigCanal.DIMENSION.Count <= 1)
             {
                 SeparateCanals.Add(BigCanal);
                 return SeparateCanals;
