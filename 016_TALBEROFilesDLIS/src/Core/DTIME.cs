@@ -49,9 +49,8 @@ namespace TALBERO.Files.DLIS.Core
             set
             {
 
-                // Only 1 and 2 are accepted. Anything else, including 0, is stored as 2, so the
-                // setters can never set the zone to 0.
-                if (0 < value && value < 3)
+                // Only 0, 1 and 2 are accepted. Anything else is stored as 2.
+                if (0 <= value && value < 3)
                 {
                     TZ = value;
                 }
