@@ -109,9 +109,10 @@ namespace TALBERO.Files.DLIS.Core
 
         public Descriptor(Descriptor d)
         {
-            // Only the bit array is copied; Init then derives the role and flags from it again.
+            // The bit array, the role and all flags are copied from the source descriptor.
             for (int i = 0; i < 8; i++) Bits[i] = d.Bits[i];
-            Init();
+            role = d.role;
+            T = d.T; N = d.N; L = d.L; C = d.C; R = d.R; U = d.U; V = d.V;
         }
 
         public Descriptor(byte b)
