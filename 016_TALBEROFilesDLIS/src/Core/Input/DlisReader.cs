@@ -438,6 +438,14 @@ namespace TALBERO.Files.DLIS.Core.Input
                 }
                 LR.OBJECTS.Add(O);
             }
+            // An object component read just before the end of the body has not been added yet.
+            if (component.Descriptor.role == Role.OBJECT)
+            {
+                Component_OBJECT last = new Component_OBJECT(component);
+                last.TEMPLATE = LR.TEMPLATE;
+                last.Attributes = new List<Component_ATTRIBUTE>();
+                LR.OBJECTS.Add(last);
+            }
             #endregion
 
         }
