@@ -213,9 +213,9 @@ namespace TALBERO.Files.DLIS.Core.Input
             return result;
         }
         /// <summary>
-        /// Two-byte float. Bit 15 is the sign, bits 4 to 14 are a fraction weighted 2^-11 to 2^-1,
-        /// and bits 0 to 3 are the exponent. The bytes are passed to BitArray in file order, so
-        /// bits[0..7] come from the first byte.
+        /// Two-byte float. Bits 4 to 15 are a two's-complement fraction: bit 15 weighs -1 and bits 4
+        /// to 14 weigh 2^-11 to 2^-1; bits 0 to 3 are the exponent. The bytes are passed to BitArray in reverse file order, so
+        /// bits[8..15] come from the first byte.
         /// </summary>
         public double FSHORT_value()
         {
@@ -223,14 +223,11 @@ namespace TALBERO.Files.DLIS.Core.Input
             {
 
                 Byte[] bytes = new byte[2];
-                bytes[0] = this.body[position];
-                bytes[1] = this.body[position + 1];
+                bytes[1] = this.body[position];
+                bytes[0] = this.body[position + 1];
                 position = position + 2;
                 BitArray C = new BitArray(bytes);
-                int S = 0;
-                if (C[15] == true) { S = -1; } else { S = 1; }
-
-                double F = 0.0;
+                double F = C[15] ? -1.0 : 0.0;
                 for (int i = 4; i < 15; i++)
                 {
                     if (C[i] == true)
@@ -249,7 +246,7 @@ namespace TALBERO.Files.DLIS.Core.Input
                 }
                 // For example, a fraction of 0.5 with an exponent of 3 and the sign bit clear
                 // gives 0.5 * 2^3 = 4.
-                return S * F * Math.Pow(2, E);
+                return F * Math.Pow(2, E);
 
             }
             else return 0;
@@ -425,8 +422,8 @@ namespace TALBERO.Files.DLIS.Core.Input
             return result;
         }
         /// <summary>
-        /// Uses BitConverter on the bytes in file order, so the result depends on the host's byte
-        /// order, unlike the other readers.
+        /// Big-endian IBM single: a sign bit, a 7-bit base-16 exponent biased by 64 and a 24-bit
+        /// fraction.
         /// </summary>
         public float ISINGL_value()
         {
@@ -439,7 +436,11 @@ namespace TALBERO.Files.DLIS.Core.Input
                 bytes[2] = this.body[position + 2];
                 bytes[3] = this.body[position + 3];
                 position = position + 4;
-                return BitConverter.ToSingle(bytes, 0);
+                int S = (bytes[0] & 0x80) >> 7;
+                int E = bytes[0] & 0x7F;
+                UInt32 F = Convert.ToUInt32((bytes[1] << 16) + (bytes[2] << 8) + bytes[3]);
+                double value = F / 16777216.0 * Math.Pow(16, E - 64);
+                return Convert.ToSingle(S == 1 ? -value : value);
             }
             else return 0;
         }
@@ -576,7 +577,7 @@ namespace TALBERO.Files.DLIS.Core.Input
                 position = position + 8;
                 // A value whose first two file bytes are FF EE is treated as NaN before
                 // conversion.
-                if (bytes[0] == 0xFF && bytes[1] == 0xEE) { return Double.NaN; }
+                if (bytes[7] == 0xFF && bytes[6] == 0xEE) { return Double.NaN; }
                 return BitConverter.ToDouble(bytes, 0);
             }
             else return 0;
