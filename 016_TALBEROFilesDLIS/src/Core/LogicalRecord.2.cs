@@ -109,8 +109,8 @@ namespace TALBERO.Files.DLIS.Core
 
 
         /// <summary>
-        /// Closes the stream only if streamDispose is set and the stream is non-empty; Reader must
-        /// not be null when this runs.
+        /// Closes the stream only if streamDispose is set and the stream is non-empty; nothing is
+        /// closed when Reader is null.
         /// </summary>
         private void Dispose(bool disposing)
         {
@@ -122,7 +122,7 @@ namespace TALBERO.Files.DLIS.Core
                 if (disposing)
                 {
                     // Dispose managed resources.
-                    if (this.Reader.Length > 0 && streamDispose)
+                    if (this.Reader != null && this.Reader.Length > 0 && streamDispose)
                         Reader.Close();
                 }
             }
