@@ -149,6 +149,7 @@ namespace TALBERO.Files.DLIS.Core.Output
             {
                 // Flushes the pending frame before the stream is closed.
                 CurrentFData.Write(Writer); 
+                CurrentFData = null;
             }
             Dispose(true);
             // Этот объект будет убираться самим собой, поэтому сообщим сборщику мусора,
@@ -186,7 +187,7 @@ namespace TALBERO.Files.DLIS.Core.Output
                     // T.e. если disposing равен true,
                     // мы освобождаем все управляемые и неуправляемые ресурсы.
                     
-                    LogicalFiles.Clear();
+                    LogicalFiles = null;
                     Writer.Dispose();
                     Writer.Close();
                 }
