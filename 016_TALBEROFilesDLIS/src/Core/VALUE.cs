@@ -99,9 +99,8 @@ namespace TALBERO.Files.DLIS.Core
             }
             if (this.Representation_Code == Dlistype.ULONG)
             {
-                // This goes through Int32, so a value above Int32.MaxValue throws
-                // OverflowException.
-                val = Convert.ToInt32(((ULONG)this.Value).Value);
+                // This converts straight to double, so the full unsigned range is kept.
+                val = Convert.ToDouble(((ULONG)this.Value).Value);
                 return true;
             }
             if (this.Representation_Code == Dlistype.FSHORT)
