@@ -66,7 +66,7 @@ namespace TALBERO.Files.DLIS.Export
                         bool b = false;
                         foreach (ParametersTableRow rw in table.Rows)
                         {
-                            if (rw.Name == row.Name)
+                            if (rw.ParameterName == row.ParameterName)
                             {
                                 b = true;
                                 break;
