@@ -21,7 +21,7 @@ namespace TALBERO.Files.DLIS.Import
 		private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
 		{
 			var scr = (ScrollViewer)sender;
-			scr.ScrollToVerticalOffset(scr.VerticalOffset + e.Delta);
+			scr.ScrollToVerticalOffset(scr.VerticalOffset - e.Delta);
 		}
 	}
 }
