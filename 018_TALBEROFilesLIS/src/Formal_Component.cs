@@ -575,6 +575,7 @@ internal class LRInformation : LogicalRecord
         {
             InformationComponent header = new InformationComponent();
             header.Data = table.Header;
+            header.SetDataLength();
             header.Mnemonics = defaultHeaderTableMnemonics;
             header.Type = InformationComponentType.HeaderTable;
             informationComponents.Add(header);
