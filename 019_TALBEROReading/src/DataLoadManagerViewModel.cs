@@ -199,7 +199,7 @@ namespace TALBERO.Reading
 
 		private bool CanNext()
 		{
-			// Next is blocked while the page is busy or invalid; IsValid changes are forwarded by
+			// Next is blocked while the page is busy or invalid; IsValid and IsBusy changes are forwarded by
 			// OnCurrentPagePropertyChanged.
 			return CurrentPage != null
 				&& !CurrentPage.IsLastPage && CurrentPage.IsValid && !CurrentPage.IsBusy;
@@ -431,7 +431,8 @@ namespace TALBERO.Reading
 		{
 			// Events from a page already replaced are ignored.
 			if (CurrentPage == sender
-				&& e.PropertyName == Base.PropertyExpression.GetName<bool>(() => CurrentPage.IsValid))
+				&& (e.PropertyName == Base.PropertyExpression.GetName<bool>(() => CurrentPage.IsValid)
+					|| e.PropertyName == Base.PropertyExpression.GetName<bool>(() => CurrentPage.IsBusy)))
 			{
 				NextCommand.RaiseCanExecuteChanged();
 			}
