@@ -141,11 +141,11 @@ namespace TALBERO.Reading
 			// A direction wins only if at least four fifths of the non-equal readings agree.
 			// Integer division: for 11 readings with 1 equal pair, 4 * 10 / 5 = 8 falling steps
 			// are needed.
-			if (countUp >= 4 * (depths.Count - countEqual) / 5)
+			if (countUp > 0 && countUp >= 4 * (depths.Count - countEqual) / 5)
 			{
 				direction = LoggingDirection.BottomToTop;
 			}
-			else if (countDown >= 4 * (depths.Count - countEqual) / 5)
+			else if (countDown > 0 && countDown >= 4 * (depths.Count - countEqual) / 5)
 			{
 				direction = LoggingDirection.TopToBottom;
 			}
