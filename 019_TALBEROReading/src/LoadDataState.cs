@@ -83,7 +83,7 @@ namespace TALBERO.Reading
             // follows.
             if (!e.Cancelled)
             {
-                isLoaded = (bool)e.Result;
+                isLoaded = e.Error == null && (bool)e.Result;
                 Manager.Next();
             }
         }
