@@ -58,7 +58,7 @@ namespace TALBERO.Reading.ParametersLoad
 						{
 							Header = column.Header,
 							Binding = new Binding("ParameterUnits"),
-							IsReadOnly = true
+							IsReadOnly = false
 						});
 					}
 					else if (column.ColumnKind == ColumnKind.Description)
