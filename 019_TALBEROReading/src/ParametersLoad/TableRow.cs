@@ -30,7 +30,7 @@ namespace TALBERO.Reading.ParametersLoad
             ParentTable = parentTable;
             for (int i = 0; i < parentTable.Columns.Count; i++)
             {
-                cells.Add(new object());
+                cells.Add(string.Empty);
             }
 
             Parameter = new DataFileParametersItem();
