@@ -113,11 +113,11 @@ namespace TALBERO.RW
             LoggingDirection directionResult = LoggingDirection.Undefined;
             // Integer division. For 11 depths with 1 equal pair the threshold is 4*10/5 = 8
             // decreases. Decreasing depths mean the tool moves up, hence Up.
-            if (down >= (4 * (depths.Count - equal)) / 5)
+            if (down > 0 && down >= (4 * (depths.Count - equal)) / 5)
             {
                 directionResult = LoggingDirection.Up;
             }
-            else if (up >= (4 * (depths.Count - equal)) / 5)
+            else if (up > 0 && up >= (4 * (depths.Count - equal)) / 5)
             {
                 directionResult = LoggingDirection.Down;
             }
