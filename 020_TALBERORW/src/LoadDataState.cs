@@ -100,7 +100,7 @@ namespace TALBERO.RW
             // through the base class.
             if (!e.Cancelled)
             {
-                isLoaded = (bool)e.Result;
+                isLoaded = e.Error == null && (bool)e.Result;
                 Processor.Next();
             }
         }
