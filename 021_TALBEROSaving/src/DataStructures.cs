@@ -73,7 +73,7 @@ namespace TALBERO.Saving
 
       return result;
     }
-    private static bool ParseIrregularParameters(string parameter, int rank, int index, string[] dimensions, out ArrayDimension dimension)
+    private static bool ParseIrregularParameters(string parameter, int rank, int[] counters, string[] dimensions, out ArrayDimension dimension)
     {
       dimension = null;
       bool result = false;
@@ -96,6 +96,7 @@ namespace TALBERO.Saving
           {
             string s = dimensions[first];
             string[] t = Utilities.SplitMultilevel(s, ':', '<', '>');
+            int index = counters[first]++;
             result = t != null && t.Length > index;
             if (result == true)
             {
@@ -104,35 +105,34 @@ namespace TALBERO.Saving
               if (result == true)
               {
                 string[] subdims = Utilities.SplitMultilevel(pars, ':', '<', '>');
+                if (subdims != null && subdims.Length == 1 && dimension.Length != 1)
+                {
+                  string single = subdims[0];
+                  subdims = new string[dimension.Length];
+                  for (int jj = 0; jj < subdims.Length; jj++)
+                  {
+                    subdims[jj] = single;
+                  }
+                }
                 result = (subdims != null && subdims.Length == dimension.Length);
                 if (result == true)
                 {
                   {
                     int nextrank = rank - 1;
-                    if (nextrank > 1)
-                    {
-                      Utilities.DeleteEnclosePair('<', '>', ref dimensions[first + 1]);
-                    }
 
                     {
                       int total = subdims.Length;
-                      int validcount = 0;
                       for (int jj = 0; jj < total; jj++)
                       {
                         ArrayDimension subdim;
 
-                        result = ParseIrregularParameters(subdims[jj], nextrank, validcount, dimensions, out subdim);
+                        result = ParseIrregularParameters(subdims[jj], nextrank, counters, dimensions, out subdim);
 
                         if (result == false)
                         {
                           break;
                         }
                         (dimension as IrregularArrayDimension).Dimensions[jj] = (subdim as IrregularArrayDimension);
-
-                        if (subdim != null)
-                        {
-                          validcount++;
-                        }
                       }
                     }
                   }
@@ -158,7 +158,11 @@ namespace TALBERO.Saving
         result = (dims != null && dims.Length == rank);
         if (result == true)
         {
-          result = ParseIrregularParameters(dims[0], rank, 0, dims, out dimension);
+          for (int level = 2; level < dims.Length; level++)
+          {
+            Utilities.DeleteEnclosePair('<', '>', ref dims[level]);
+          }
+          result = ParseIrregularParameters(dims[0], rank, new int[dims.Length], dims, out dimension);
         }
       }
       catch (Exception E)
@@ -469,7 +473,7 @@ namespace TALBERO.Saving
               return -1;
             }
           }
-          return 0;
+          return -1;
         }
       }
       return 0;
@@ -532,23 +536,14 @@ namespace TALBERO.Saving
           t += ':';
         }
         target[index] += t + '<' + InternalToParameters() + '>';
-        if (rank > 2)
+        if (rank > 2 && dimensions != null)
         {
-          if (dimensions != null)
+          for (int index2 = 0; index2 < dimensions.Count; index2++)
           {
-            target.Add(string.Empty);
-            int ind = index + 1;
-            for (int index2 = 0; index2 < dimensions.Count; index2++)
+            IrregularArrayDimension dim = dimensions[index2];
+            if (dim != null)
             {
-              IrregularArrayDimension dim = dimensions[index2];
-              if (dim != null)
-              {
-                dim.AddInternalParameters(ind, ref target);
-              }
-            }
-            for (int index4 = ind; index4 < target.Count; index4++)
-            {
-              target[index4] = '<' + target[index4] + '>';
+              dim.AddInternalParameters(index + 1, ref target);
             }
           }
         }
@@ -563,13 +558,15 @@ namespace TALBERO.Saving
         if (rank > 1)
         {
           List<string> all = new List<string>();
-          all.Add(string.Empty);
-          int index = 0;
-          AddInternalParameters(index, ref all);
+          for (int level = 1; level < rank; level++)
+          {
+            all.Add(string.Empty);
+          }
+          AddInternalParameters(0, ref all);
           for (int index3 = 0; index3 < all.Count; index3++)
           {
             result += ':';
-            result += all[index3];
+            result += index3 == 0 ? all[index3] : '<' + all[index3] + '>';
           }
         }
       }
@@ -596,7 +593,7 @@ namespace TALBERO.Saving
       else if (dimensions != null && dimensions.Count > 0)
       {
         int ind = indexes[index];
-        if (ind < length)
+        if (ind >= 0 && ind < length)
         {
           IrregularArrayDimension curr = dimensions[ind];
           if (curr != null)
@@ -613,14 +610,14 @@ namespace TALBERO.Saving
                 if (dimensions[jj] != null &&
                     dimensions[jj].Length > 0)
                 {
-                  result = true;
                   indexes[index] = jj;
                   changed = true;
-                  for (int j = index + 1; j < indexes.Length; j++)
+                  dimensions[jj].GetInitialValidIndexes(index + 1, ref indexes);
+                  result = indexes[index + 1] >= 0;
+                  if (result == true)
                   {
-                    indexes[j] = 0;
+                    break;
                   }
-                  break;
                 }
               }
             }
