@@ -277,7 +277,7 @@ namespace TALBERO.Saving
                         // to be stored.
                         MethodInfo getMethod = pinfo.GetGetMethod();
                         MethodInfo setMethod = pinfo.GetSetMethod();
-                        if (getMethod != null && setMethod != null)
+                        if (getMethod != null && setMethod != null && pinfo.GetIndexParameters().Length == 0)
                         {
                             if (getMethod.IsPublic && setMethod.IsPublic && getMethod.IsAbstract == false && setMethod.IsAbstract == false)
                             {
@@ -561,7 +561,7 @@ namespace TALBERO.Saving
                 case ArrayType.Regular:
                     // MakeArrayType(rank) builds a multidimensional array type. Example: rank 2
                     // gives int[,].
-                    arrayType = eType.MakeArrayType(rank);
+                    arrayType = rank == 1 ? eType.MakeArrayType() : eType.MakeArrayType(rank);
                     break;
                 case ArrayType.Irregular:
                     {
@@ -1084,7 +1084,7 @@ namespace TALBERO.Saving
                 // the string may be wrong and have no data members defined
                 spos = line.IndexOf(' ');
                 dpos = line.IndexOf(':');
-                rc = dpos > spos;
+                rc = spos > 0 && dpos > spos;
                 if (rc)
                 {
                     len = line.Length;
