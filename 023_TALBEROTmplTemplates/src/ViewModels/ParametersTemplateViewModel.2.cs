@@ -36,13 +36,10 @@ namespace TALBERO.Tmpl.Templates.ViewModels
             // template's parameter collection.
             foreach (Canal2DParameter canal2DParameter in template.Canal2DParameters)
             {
-                // The using block disposes each row view model as soon as it has been added and
-                // subscribed, yet the row stays in the list and keeps its handler.
-                using (Canal2DParameterViewModel kindViewModel = new Canal2DParameterViewModel(canal2DParameter, template.Canal2DParameters))
-                {
-                    kindViewModel.PropertyChanged += OnCanalKindMnemonicsViewModelPropertyChanged;
-                    Canal2DParameters.Add(kindViewModel);
-                }
+                // Each row view model stays alive in the list and keeps its handler.
+                Canal2DParameterViewModel kindViewModel = new Canal2DParameterViewModel(canal2DParameter, template.Canal2DParameters);
+                kindViewModel.PropertyChanged += OnCanalKindMnemonicsViewModelPropertyChanged;
+                Canal2DParameters.Add(kindViewModel);
             }
 
             // Подписка на событие изменения канально-мнемонических знаков
