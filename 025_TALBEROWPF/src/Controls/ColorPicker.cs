@@ -126,8 +126,8 @@ namespace TALBERO.WPF.Controls
         private static void OnSelectedBrushChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
             ColorPicker control = (ColorPicker)obj;
-            // The cast requires a SolidColorBrush; any other Brush type throws here.
-            SolidColorBrush newColor = (SolidColorBrush)args.NewValue;
+            // Only a SolidColorBrush carries a single colour; any other Brush type is ignored.
+            SolidColorBrush newColor = args.NewValue as SolidColorBrush;
 
             if (control == null || newColor == null)
                 return;
