@@ -182,8 +182,12 @@ namespace TALBERO.WPF.Controls.DataGridExtension
             {
                 // With no presenter yet, the row is scrolled into view and the search retried. The
                 // result is null if that cell's container was not generated.
-                grid.ScrollIntoView(row, grid.Columns[column]);
+                grid.ScrollIntoView(row.Item, grid.Columns[column]);
                 presenter = row.GetVisualChild<DataGridCellsPresenter>();
+            }
+            if (presenter == null)
+            {
+                return null;
             }
             DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
             return cell;
