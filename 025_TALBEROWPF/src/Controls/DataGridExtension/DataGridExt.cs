@@ -162,7 +162,7 @@ namespace TALBERO.WPF.Controls.DataGridExtension
                 }
                 else
                 {
-                    dataGridItemsSource.Insert(index, obj);
+                    dataGridItemsSource.Insert(index > IndexDrag ? index - 1 : index, obj);
                 }
             }
         }
@@ -353,10 +353,10 @@ namespace TALBERO.WPF.Controls.DataGridExtension
             // 初始拖拽索引
             IndexDrag = GetIndex();
 
-            if (0 <= IndexDrag && IndexDrag < Items.Count)
+            if (0 <= IndexDrag && IndexDrag < dataGridItemsSource.Count)
             {
                 // 重复拖拽已选择，重拿列表拖拽
-                if (MovedItems.Contains(Items[IndexDrag]))
+                if (MovedItems.Contains(dataGridItemsSource[IndexDrag]))
                 {
                     // This is the only place a drag starts: pressing on a row already in the drag
                     // set.
@@ -370,17 +370,17 @@ namespace TALBERO.WPF.Controls.DataGridExtension
 
                 foreach (var selectItem in SelectedItems)
                 {
-                    // 最后一行的数据一定是NewItemPlaceholder，  一定不能是拖拽的行
-                    if (Items[Items.Count - 1] != selectItem)
+                    // NewItemPlaceholder 一定不能是拖拽的行
+                    if (selectItem != CollectionView.NewItemPlaceholder)
                     {
                         MovedItems.Add(selectItem);
                     }
                 }
 
                 // 确保存在下单击的项目并被纳入拖拽列
-                if (0 <= IndexDrag && IndexDrag < Items.Count)
+                if (0 <= IndexDrag && IndexDrag < dataGridItemsSource.Count)
                 {
-                    AddMoveItems(Items[IndexDrag]);
+                    AddMoveItems(dataGridItemsSource[IndexDrag]);
                 }
 
                 // 这个单击确保一定下单击的存在
@@ -462,7 +462,7 @@ namespace TALBERO.WPF.Controls.DataGridExtension
             }
 
             int index = inchoateIndex;
-            if (IsCursorBottomRow)
+            if (IsCursorBottomRow && index >= 0)
             {
                 // A drop on the lower half inserts after the row: releasing there on source
                 // position 2 gives 3.
