@@ -122,8 +122,8 @@ namespace TALBERO.WPF.Controls
         }
 
         /// <summary>
-        /// The default list instance lives in the metadata, so every tree that never sets
-        /// SelectedItems shares that one list.
+        /// The default list instance lives in the metadata; a tree that enables multi-select
+        /// without setting SelectedItems is given its own list.
         /// </summary>
         public static readonly DependencyProperty SelectedItemsProperty =
         DependencyProperty.RegisterAttached(
@@ -174,6 +174,7 @@ namespace TALBERO.WPF.Controls
                 treeview.RemoveHandler(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(PreviewMouseLeftButtonDown));
                 treeview.RemoveHandler(UIElement.MouseMoveEvent, new MouseEventHandler(MouseMove));
                 treeview.RemoveHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(ItemClicked));
+                treeview.RemoveHandler(UIElement.MouseRightButtonDownEvent, new MouseButtonEventHandler(ItemClicked));
                 treeview.RemoveHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(MouseLeftButtonUp));
                 treeview.RemoveHandler(UIElement.KeyDownEvent, new KeyEventHandler(KeyDown));
 
@@ -182,11 +183,17 @@ namespace TALBERO.WPF.Controls
 
             if (newValue)
             {
+                if (treeview.ReadLocalValue(SelectedItemsProperty) == DependencyProperty.UnsetValue)
+                {
+                    SetSelectedItems(treeview, new List<object>());
+                }
+
                 treeview.AddHandler(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(PreviewMouseLeftButtonDown));
                 treeview.AddHandler(UIElement.MouseMoveEvent, new MouseEventHandler(MouseMove));
-                // These three are registered with handledEventsToo, so they still run after the
+                // These four are registered with handledEventsToo, so they still run after the
                 // TreeViewItem itself marks the click or key as handled.
                 treeview.AddHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(ItemClicked), true);
+                treeview.AddHandler(UIElement.MouseRightButtonDownEvent, new MouseButtonEventHandler(ItemClicked), true);
                 treeview.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(MouseLeftButtonUp), true);
                 treeview.AddHandler(UIElement.KeyDownEvent, new KeyEventHandler(KeyDown), true);
             }
@@ -585,6 +592,22 @@ namespace TALBERO.WPF.Controls
             }
         }
 
+        private static IEnumerable<TreeViewItem> GetRealizedTreeViewItems(ItemsControl tree)
+        {
+            for (var i = 0; i < tree.Items.Count; i++)
+            {
+                var item = tree.ItemContainerGenerator.ContainerFromIndex(i) as TreeViewItem;
+                if (item != null)
+                {
+                    yield return item;
+                    foreach (var subItem in GetRealizedTreeViewItems(item))
+                    {
+                        yield return subItem;
+                    }
+                }
+            }
+        }
+
         private static List<TreeViewItem> GetSelectedTreeViewItems(TreeView tree)
         {
             return GetExpandedTreeViewItems(tree).Where(i => GetIsSelected(i)).ToList();
@@ -595,7 +618,7 @@ namespace TALBERO.WPF.Controls
         /// </summary>
         private static void MakeSingleSelection(TreeView tree, TreeViewItem item)
         {
-            foreach (var i in GetExpandedTreeViewItems(tree))
+            foreach (var i in GetRealizedTreeViewItems(tree))
             {
                 if (i != null)
                 {
