@@ -57,9 +57,11 @@ namespace TALBERO.WPF
             var toStr = str.Substring(index + 1);
 
             double from, to;
-            // This parse uses the current thread culture, not the culture argument; a reversed
+            // This parse uses the culture argument, like Convert; a reversed
             // range such as "20-10" gives Empty.
-            if (double.TryParse(fromStr, out from) && double.TryParse(toStr, out to) && to >= from)
+            if (double.TryParse(fromStr, NumberStyles.Float | NumberStyles.AllowThousands, culture, out from)
+                && double.TryParse(toStr, NumberStyles.Float | NumberStyles.AllowThousands, culture, out to)
+                && to >= from)
             {
                 if (fullDepthInterval == DepthInterval.Empty
                     || fullDepthInterval.Include(new DepthInterval(new Depth(from), new Depth(to))))
@@ -98,7 +100,8 @@ namespace TALBERO.WPF
             var toStr = str.Substring(index + 1);
 
             double from, to;
-            if (double.TryParse(fromStr, out from) && double.TryParse(toStr, out to))
+            if (double.TryParse(fromStr, NumberStyles.Float | NumberStyles.AllowThousands, cultureInfo, out from)
+                && double.TryParse(toStr, NumberStyles.Float | NumberStyles.AllowThousands, cultureInfo, out to))
             {
                 // Equal ends are accepted, so a zero-length interval like "5-5" is valid.
                 if (to < from)
