@@ -327,6 +327,19 @@ namespace TALBERO.WPF.PropertyGrid
                     // RemoveValueChanged matches on the delegate's target and method, so a new
                     // delegate instance still removes the handler.
                     this.sourceProperty.RemoveValueChanged(this.sourceInstance, new EventHandler(instance_PropertyChanged));
+
+                    ObjectPropertyWrapper wrapper = this.wrapperInstance as ObjectPropertyWrapper;
+                    if (wrapper != null)
+                    {
+                        wrapper.PropertyVisibleChanged -= new EventHandler<PropertyChangedEventArgs>(OnPropertyVisibleChanged);
+                        wrapper.PropertyReadOnlyChanged -= new EventHandler<PropertyChangedEventArgs>(OnPropertyReadOnlyChanged);
+                        wrapper.PropertyChanged -= OnPropertyChanged;
+                    }
+
+                    if (this.sourceInstance is INotifyPropertyChanged)
+                    {
+                        (this.sourceInstance as INotifyPropertyChanged).PropertyChanged -= OnPropertyChanged;
+                    }
                 }
             }
 
