@@ -62,18 +62,23 @@ namespace TALBERO.WPF.Utils
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
 
-            workDelegate();
-
-            // Spins until the other thread has created the window; without this, a short task
-            // could reach the shutdown before the window exists and hit null.
-            do
+            try
             {
-            } while (messageBox == null);
+                workDelegate();
+            }
+            finally
+            {
+                // Spins until the other thread has created the window; without this, a short task
+                // could reach the shutdown before the window exists and hit null.
+                do
+                {
+                } while (messageBox == null);
 
-            Mouse.OverrideCursor = null;
-            messageBox.Dispatcher.InvokeShutdown();
+                Mouse.OverrideCursor = null;
+                messageBox.Dispatcher.InvokeShutdown();
 
-            messageBox = null;
+                messageBox = null;
+            }
         }
 
         public static void Show(WorkAction workDelegate)
