@@ -173,9 +173,9 @@ namespace WLDUI
 
             double depthrange = plotLimits.Length;
             double depthcenter = plotLimits.Minimum + 0.5 * plotLimits.Length;
-            // Relief is relative to the value span, so a flat channel with zero span divides by
-            // zero.
-            double scale = mData.ReliefScale / depthrange;
+            // Relief is relative to the value span, so a flat channel with zero span gets no
+            // relief.
+            double scale = depthrange != 0.0 ? mData.ReliefScale / depthrange : 0.0;
 
             int count = 4;
 
