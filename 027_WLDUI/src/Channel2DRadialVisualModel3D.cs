@@ -190,7 +190,7 @@ namespace WLDUI
             double rg =  plotLimits.Length;
             // Height is proportional to the raw value, not centred: a value equal to the span
             // rises ReferenceR*ReliefScale.
-            double a = mData.ReferenceR * mData.ReliefScale / rg;
+            double a = rg != 0.0 ? mData.ReferenceR * mData.ReliefScale / rg : 0.0;
 
             int count = 4;
 
