@@ -403,13 +403,14 @@ namespace  WLDUI
 
                 Viewport.Visible = visible;
 
-                // Clearing the rect ends the zoom, so the adorner and mouse capture are released
-                // only when a rectangle was drawn.
+                // Clearing the rect ends the zoom.
                 zoomRect = null;
-                ReleaseMouseCapture();
-
-                RemoveSelectionAdorner();
             }
+
+            // The adorner and mouse capture are released whether or not a rectangle was drawn.
+            ReleaseMouseCapture();
+
+            RemoveSelectionAdorner();
         }
         protected virtual void StopPanning(MouseButtonEventArgs e)
         {
@@ -452,10 +453,9 @@ namespace  WLDUI
         {
             Point p = mousePos.ScreenToViewport(Viewport.Transform);
 
-            // One notch (delta 120) gives 1.2 and two notches give 2.4. For negative deltas the
+            // One notch (delta 120) gives 1.2 and two notches give 1.44. For negative deltas the
             // factor is inverted, so one notch gives about 0.83.
-            double factor = Math.Abs(wheelRotationDelta / 120);
-            factor *= wheelZoomSpeed;
+            double factor = Math.Pow(wheelZoomSpeed, Math.Abs(wheelRotationDelta / 120));
             if (wheelRotationDelta < 0)
                 factor = 1 / factor;
 
