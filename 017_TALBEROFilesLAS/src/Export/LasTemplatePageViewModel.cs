@@ -181,7 +181,7 @@ namespace TALBERO.Files.LAS.Export
                         bool isExists = false;
                         foreach (ParametersTableRow exist in oParametersTable.Rows)
                         {
-                            if (exist.Name == row.Name)
+                            if (exist.ParameterName == row.ParameterName)
                             {
                                 isExists = true;
                                 break;
@@ -220,7 +220,7 @@ namespace TALBERO.Files.LAS.Export
                             bool isExists = false;
                             foreach (ParametersTableRow exist in parametersTable.Rows)
                             {
-                                if (exist.Name == row.Name)
+                                if (exist.ParameterName == row.ParameterName)
                                 {
                                     isExists = true;
                                     break;

@@ -269,8 +269,7 @@ namespace TALBERO.Files.LIS.Export
                             bool exists = false;
                             foreach (var row in parametersTable.Rows)
                             {
-                                // Compares the row Name members, not ParameterName or Mnemonic.
-                                if (row.Name == tableRow.Name)
+                                if (row.ParameterName == tableRow.ParameterName)
                                 {
                                     exists = true;
                                     break;
