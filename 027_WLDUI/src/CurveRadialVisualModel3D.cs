@@ -180,7 +180,7 @@ namespace WLDUI
 			double width = this.plotLimits.Length;
 			double center = plotLimits.Minimum + 0.5 * plotLimits.Length;
 
-			double scale = this.mData.ReliefScale / width;
+			double scale = width != 0.0 ? this.mData.ReliefScale / width : 0.0;
 			int k = 4;
 			for (int j = 0; j <= zdiv; j++)
 			{
