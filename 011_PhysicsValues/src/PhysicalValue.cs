@@ -114,6 +114,28 @@ namespace Physics.Values
         }
 
         /// <summary>
+        /// Values that Equals finds equal have convertible units, and so the same non-virtual
+        /// dimension slots; only those slots make the hash, since Equals allows a tolerance on the
+        /// numbers.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            int hash = 17;
+            if (unit != null)
+            {
+                int[] exponents = unit.Dimension.Exponents;
+                for (int i = 1; i < exponents.Length; i++)
+                {
+                    if (!Dimension.IsVirtual((PhysicalDimension)i))
+                    {
+                        hash = unchecked(hash * 31 + exponents[i]);
+                    }
+                }
+            }
+            return hash;
+        }
+
+        /// <summary>
         /// Uses the current culture, like the Parse and TryParse overloads that take no culture.
         /// </summary>
         public override string ToString()
