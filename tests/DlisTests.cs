@@ -155,6 +155,14 @@ namespace Tests
             File.Delete(path);
         }
 
+        [Fact]
+        public void FloatCodesDecodeBigEndian()
+        {
+            Assert.Equal(153, new ReadFromBytes(new byte[] { 0x4C, 0x88 }).FSHORT_value());
+            Assert.Equal(-153, new ReadFromBytes(new byte[] { 0xB3, 0x88 }).FSHORT_value());
+            Assert.Equal(153f, new ReadFromBytes(new byte[] { 0x42, 0x99, 0, 0 }).ISINGL_value());
+        }
+
         static byte[] Ident(string text)
         {
             return new[] { (byte)text.Length }.Concat(Encoding.ASCII.GetBytes(text)).ToArray();
@@ -170,7 +178,8 @@ namespace Tests
         [Fact]
         public void SubChannelsAndUnits()
         {
-            // AXIS set (A1 in us, A2 in deg) and a CHANNEL W of dimensions [4, 2] along A1, A2.
+            // AXIS set (A1 in us, A2 in deg), a CHANNEL W of dimensions [4, 2] along A1, A2, and a
+            // CHANNEL V that ends the set with no attributes, so it takes the defaults.
             byte[] axis = Segment(2, new byte[] { 0xF0 }, Ident("AXIS"),
                 new byte[] { 0x34 }, Ident("COORDINATES"), new byte[] { 15 }, new byte[] { 0x34 }, Ident("SPACING"), new byte[] { 15 },
                 new byte[] { 0x70, 0, 0 }, Ident("A1"), new byte[] { 0x23 }, Ident("us"), new byte[] { 5, 0x21, 10 },
@@ -179,7 +188,7 @@ namespace Tests
                 new byte[] { 0x34 }, Ident("DIMENSION"), new byte[] { 18 }, new byte[] { 0x34 }, Ident("AXIS"), new byte[] { 23 },
                 new byte[] { 0x34 }, Ident("ELEMENT-LIMIT"), new byte[] { 18 },
                 new byte[] { 0x70, 0, 0 }, Ident("W"), new byte[] { 0x29, 2, 4, 2, 0x29, 2, 0, 0 }, Ident("A1"), new byte[] { 0, 0 }, Ident("A2"),
-                new byte[] { 0x29, 2, 4, 2 });
+                new byte[] { 0x29, 2, 4, 2 }, new byte[] { 0x70, 0, 0 }, Ident("V"));
             byte[] records = axis.Concat(channel).ToArray();
             byte[] label = Encoding.ASCII.GetBytes("   1V1.00RECORD08192" + new string(' ', 60));
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -187,7 +196,10 @@ namespace Tests
             using (DlisReader reader = new DlisReader(path))
             {
                 Assert.Equal(0, reader.ErrorCount);
-                CHANNL w = reader.LogicalFiles.Single().CHANNL.Single();
+                IList<CHANNL> channels = reader.LogicalFiles.Single().CHANNL;
+                Assert.Equal(new[] { "W", "V" }, channels.Select(c => c.Name).ToArray());
+                Assert.Equal(new[] { 1 }, channels[1].DIMENSION);
+                CHANNL w = channels[0];
                 Assert.Equal(new[] { 4, 2 }, w.DIMENSION);
                 Assert.Equal(1, w.GetDegAxisIndex());
                 IList<CHANNL> parts = w.SeparateSubChannels();

@@ -51,5 +51,27 @@ namespace Tests
             Assert.Equal(p.X1, back.X1, 9);
             Assert.Equal(p.X3, back.X3, 9);
         }
+
+        [Theory]
+        [InlineData(false, 1.3, 1.0)]
+        [InlineData(true, 1.0, 0.4)]
+        [InlineData(true, 1.0, 0.0)]
+        public void PointsInsideTheRingOnTheEquatorRoundTrip(bool toroidal, double a, double x)
+        {
+            ParametricSystem s = toroidal ? new ToroidalSystem() : new OblateSpheroidalSystem();
+            s.Parameters = new Vector3D(a, 1, 1);
+            Vector3D back = s.LocalToGlobal(s.GlobalToLocal(new Vector3D(x, 0, 0)));
+            Assert.Equal(x, back.X1, 6);
+            Assert.Equal(0, back.X3, 6);
+        }
+
+        [Fact]
+        public void RotationAboutYTurnsZToXLikeXAndZTurnTheirAxes()
+        {
+            Vector3D z = Transformations.RotationTensor3D(new Vector3D(0, Math.PI / 2, 0)) * new Vector3D(0, 0, 1);
+            Assert.Equal(1, z.X1, 12);
+            Vector3D y = Transformations.RotationTensor3D(new Vector3D(Math.PI / 2, 0, 0)) * new Vector3D(0, 1, 0);
+            Assert.Equal(1, y.X3, 12);
+        }
     }
 }

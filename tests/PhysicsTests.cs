@@ -24,6 +24,8 @@ namespace Tests
             Assert.Equal(1000, Unit.Convert(c.ConvertString("km", out error), new Metre(), 1), 9);
             Assert.Null(c.ConvertString("kg xy", out error));
             Assert.Equal(ConverterConstants.UnknownUnit + " xy", error);
+            ExponentUnit celsius2 = new ExponentUnit(new Celsius(), 1, null, 2);
+            Assert.Equal(25, celsius2.Inverse(celsius2.Direct(25)), 9);
         }
 
         [Fact]
@@ -47,6 +49,8 @@ namespace Tests
             Assert.False(ScalarValue.TryParse("12 parsec", inv, out bad, out error));
             Assert.Equal(ConverterConstants.UnknownUnit + " parsec", error);
             Assert.Throws<ValueConversionException>(() => VectorValue.Parse("1 2 3 m", inv));
+            Assert.Equal("5", new ScalarValue(null, 5).ToString(inv));
+            Assert.Equal(ScalarValue.Parse("1 km", inv).GetHashCode(), ScalarValue.Parse("1000 m", inv).GetHashCode());
         }
 
         [Fact]

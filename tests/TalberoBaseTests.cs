@@ -49,6 +49,23 @@ namespace Tests
         }
 
         [Fact]
+        public void SmoothingSeriesShorterThanHalfTheWindow()
+        {
+            Smoothing smoothing = new Smoothing(5, SmoothMethod.AverageArithmetic);
+            double?[] two = smoothing.ApplyFor(Array.AsReadOnly(new double?[] { 0, 1 }));
+            Assert.Equal(2.0 / 3, two[0].Value, 12);
+            Assert.Equal(1.0 / 3, two[1].Value, 12);
+        }
+
+        [Fact]
+        public void HugeArrayWithoutFileDisposes()
+        {
+            HugeArrayInt array = new HugeArrayInt(true);
+            array.Dispose();
+            Assert.Equal(0, array.Count);
+        }
+
+        [Fact]
         public void FourierRoundTripAndSpectrumPeak()
         {
             double[] data = Enumerable.Range(0, 64).Select(i => Math.Sin(2 * Math.PI * i / 8) + 0.25 * Math.Cos(2 * Math.PI * i / 32)).ToArray();
@@ -81,6 +98,8 @@ namespace Tests
             Assert.Contains("GR", e.Message);
             Assert.Throws<ArgumentException>(() => items.Add(new NamedItem { Name = "" }));
             Assert.Single(items);
+            items.Add(new NamedItem { Name = "SP" });
+            Assert.Throws<InvalidOperationException>(() => items[1] = new NamedItem { Name = "GR" });
         }
     }
 }

@@ -90,6 +90,8 @@ namespace Tests
             Assert.Equal(2, depths.FindBottomDepthIndex(new Depth(100.7)));
             Assert.Equal(1, depths.FindTopDepthIndex(new Depth(100.7)));
             Assert.Equal(1, depths.FindNearestDepthIndex(new Depth(100.7)));
+            Assert.Equal(2, new DepthCollection(new double[] { 100, 101, 102, 110 }).FindTopDepthIndex(new Depth(102)));
+            Assert.Equal(1, new DepthCollection(new double[] { 100, 108, 109, 110 }).FindBottomDepthIndex(new Depth(108)));
             Assert.True(depths.CheckMonotone());
             DepthCollection unordered = new DepthCollection(new double[] { 100, 101, 100.5 });
             Assert.False(unordered.CheckMonotone());
