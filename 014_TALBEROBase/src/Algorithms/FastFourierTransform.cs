@@ -71,10 +71,10 @@ namespace TALBERO.Base.Algorithms
             Transform(destData, -1);
 
             // Scaling by N/2 together with the 0.5 factors above restores the original amplitude.
-            double dub = destData.Length / 2;
+            double halfLength = destData.Length / 2;
             for (int i = 0; i < destData.Length; i++)
             {
-                destData[i] = destData[i] / dub;
+                destData[i] = destData[i] / halfLength;
             }
 
             return destData;
@@ -91,17 +91,17 @@ namespace TALBERO.Base.Algorithms
         {
             int ilength = data.Length;
             // Twiddle angle step is pi/(N/2) for the real-signal split; sign selects direction.
-            double theta = sign * 3.141592653589793 / (ilength >> 1);
-            double wpr;
+            double theta = sign * Math.PI / (ilength >> 1);
+            double ax;
 
-            wpr = -sign * 0.5;
+            ax = -sign * 0.5;
 
-            double wr = Math.Sin(0.5 * theta);
-            double swi = -2 * wr * wr;
-            double wtemp = Math.Sin(theta);
+            double temp = Math.Sin(0.5 * theta);
+            double wpr = -2 * temp * temp;
+            double wpi = Math.Sin(theta);
 
-            double wi = 1 + swi;
-            double wut = wtemp;
+            double wr = 1 + wpr;
+            double wi = wpi;
 
             // Processes symmetric pairs of bins i and N/2-i together; bin 0 is handled by the
             // caller and the middle bin needs no change.
@@ -113,18 +113,18 @@ namespace TALBERO.Base.Algorithms
                 int i4 = i3rev + 1;
                 double h1r = 0.5 * (data[i2rev] + data[i3rev]);
                 double h1i = 0.5 * (data[i1] - data[i4]);
-                double h2r = -wpr * (data[i1] + data[i4]);
-                double h2i = wpr * (data[i2rev] - data[i3rev]);
+                double h2r = -ax * (data[i1] + data[i4]);
+                double h2i = ax * (data[i2rev] - data[i3rev]);
 
-                data[i2rev] = h1r + wi * h2r - wut * h2i;
-                data[i1] = h1i + wi * h2i + wut * h2r;
-                data[i3rev] = h1r - wi * h2r + wut * h2i;
-                data[i4] = -h1i + wi * h2i + wut * h2r;
+                data[i2rev] = h1r + wr * h2r - wi * h2i;
+                data[i1] = h1i + wr * h2i + wi * h2r;
+                data[i3rev] = h1r - wr * h2r + wi * h2i;
+                data[i4] = -h1i + wr * h2i + wi * h2r;
 
-                wr = wi;
+                temp = wr;
                 // Rotates the twiddle factor by a recurrence instead of calling Sin/Cos each step.
-                wi = wi * swi - wut * wtemp + wi;
-                wut = wut * swi + wr * wtemp + wut;
+                wr = wr * wpr - wi * wpi + wr;
+                wi = wi * wpr + temp * wpi + wi;
             }
         }
 
@@ -171,7 +171,7 @@ namespace TALBERO.Base.Algorithms
             n = 2;
 
             //Множитель частоты Sin and Cos для частотной составляющей отличается в 2 раза от n
-            double theta = 6.283185307179586 * sign;
+            double theta = Math.Tau * sign;
 
             double swr, swi, wstpr, wstpi, wtemp, wpi, wi, wr;
 
