@@ -153,18 +153,18 @@ namespace Physics.Values
             // Only the first '(' and the first ')' count. Text before '(' is ignored and text
             // after ')' is the unit: for "Tensor Value - (1 0 0 0 1 0 0 0 1) [T]" the unit text is
             // "[T]".
-            int _braobra = str.IndexOf('(');
-            int _brzc = str.IndexOf(')');
+            int _openBracket = str.IndexOf('(');
+            int _closeBracket = str.IndexOf(')');
 
             // Fails when either bracket is missing or ')' comes before '('.
-            if ((_braobra < 0) || (_brzc < 0) || (_brzc < _braobra))
+            if ((_openBracket < 0) || (_closeBracket < 0) || (_closeBracket < _openBracket))
             {
                 error = Messages.ValueParsingError + ": string is not Tensor Value - " + str;
                 return false;
             }
 
-            _val = str.Substring(_braobra + 1, _brzc - _braobra - 1);
-            _unit = str.Substring(_brzc + 1, str.Length - _brzc - 1);
+            _val = str.Substring(_openBracket + 1, _closeBracket - _openBracket - 1);
+            _unit = str.Substring(_closeBracket + 1, str.Length - _closeBracket - 1);
 
             try
             {

@@ -120,17 +120,17 @@ namespace Physics.Values
 
             // Only the first '(' and ')' count. For "(1.000000 -0.000887 -0.003589) [m]", the
             // components are the three numbers and the unit text is "[m]".
-            int _braobra = str.IndexOf('(');
-            int _brzc = str.IndexOf(')');
+            int _openBracket = str.IndexOf('(');
+            int _closeBracket = str.IndexOf(')');
 
-            if ((_braobra < 0) || (_brzc < 0) || (_brzc < _braobra))
+            if ((_openBracket < 0) || (_closeBracket < 0) || (_closeBracket < _openBracket))
             {
                 error = Messages.ValueParsingError + ": string is not Vector Value - " + str;
                 return false;
             }
 
-            _val = str.Substring(_braobra + 1, _brzc - _braobra - 1);
-            _unit = str.Substring(_brzc + 1, str.Length - _brzc - 1);
+            _val = str.Substring(_openBracket + 1, _closeBracket - _openBracket - 1);
+            _unit = str.Substring(_closeBracket + 1, str.Length - _closeBracket - 1);
 
             try
             {

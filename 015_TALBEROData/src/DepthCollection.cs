@@ -66,8 +66,7 @@ namespace TALBERO.Data
             var depths = new List<Depth>();
             for (int i = 0; i < count; ++i)
             {
-                var d1d = start + step * i;
-                depths.Add(d1d);
+                depths.Add(start + step * i);
             }
             return depths;
         }

@@ -157,7 +157,7 @@ namespace TALBERO.Files.LAS
                 ext = ext.Substring(1);
             //если пользователь подсказывает расширение которое вызывает подозрение давайте решим этот вопрос
             //проверка по формату не работает(нету любимых секций)у некоторых файлов с расширением LAS рассметренных на сайте
-            bool stopControl = 0 == string.Compare(ext, "las", true);
+            bool hasLasExtension = 0 == string.Compare(ext, "las", true);
             StreamReader reader = null;
             try
             {
@@ -172,15 +172,15 @@ namespace TALBERO.Files.LAS
                         continue;
 
                     //Определим является ли строка строкой с именем секции, только что данные любимые секции
-                    bool sectionName = line.StartsWith("~V") || line.StartsWith("~W") || line.StartsWith("~C") ||
+                    bool isSectionLine = line.StartsWith("~V") || line.StartsWith("~W") || line.StartsWith("~C") ||
                         line.StartsWith("~P") || line.StartsWith("~O") || line.StartsWith("~A");
 
                     // A section marker in a file with a .las extension gives SecondTargetProvider,
                     // and in a file with any other extension it gives TargetProvider.
-                    if (stopControl && sectionName) //Если имя файла в нашем формате отсотрите стоп файл
+                    if (hasLasExtension && isSectionLine) //Если имя файла в нашем формате отсотрите стоп файл
                         return TALBERO.Reading.DataFormatDetection.SecondTargetProvider;
 
-                    if (sectionName)
+                    if (isSectionLine)
                         return TALBERO.Reading.DataFormatDetection.TargetProvider;
 
                     //Определить формат мы так и не смогли это говорит о том что файл нету секций он точно новый формат

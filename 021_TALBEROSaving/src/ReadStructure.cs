@@ -1221,8 +1221,8 @@ namespace TALBERO.Saving
                     }
                 }
                 object newInstance;
-                bool nok = instantializer.Instantiate(itemTotalType, out newInstance);
-                if (nok == true)
+                bool instantiated = instantializer.Instantiate(itemTotalType, out newInstance);
+                if (instantiated == true)
                 {
                     totalItem.Source = newInstance;
                     if (wrapped == true)

@@ -471,13 +471,13 @@ namespace WLDUI
 			cnt = panelPaletts.Children.Count;
 			for (int i = cnt - 1; i >= 0; i--)
 			{
-				var pantVis = panelPaletts.Children[i] as TALBEROPalett3D;
-				if (pantVis != null && pantVis.DataContext == vm)
+				var paletteView = panelPaletts.Children[i] as TALBEROPalett3D;
+				if (paletteView != null && paletteView.DataContext == vm)
 				{
 				    // Unsubscribed and DataContext cleared, so the removed palette no longer
 				    // refers to vm.
-				    pantVis.Selected -= HandleSelection;
-					pantVis.DataContext = null;
+				    paletteView.Selected -= HandleSelection;
+					paletteView.DataContext = null;
 					panelPaletts.Children.RemoveAt(i); // remove palette from panel
 				}
 			}

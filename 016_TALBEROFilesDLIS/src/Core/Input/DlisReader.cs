@@ -494,12 +494,12 @@ namespace TALBERO.Files.DLIS.Core.Input
                 VR.Add(new VisibleRecord(reader, errors));
                 counter++;
             }
-            int Count2 = 80;
+            int totalLength = 80;
             for (int i = 0; i < VR.Count; i++)
             {
-                Count2 += VR[i].Length;
+                totalLength += VR[i].Length;
             }
-            if (Count2 != reader.Length)
+            if (totalLength != reader.Length)
             {
                 errors.Add(new Dliserror(1));
             }
