@@ -36,9 +36,9 @@ namespace TALBERO.Base
             {
                 return true;
             }
-            // Both files are read in 1 MB blocks, the same size as Constants.MB.
-            Byte[] bytes = new Byte[1048576];
-            Byte[] sourceBytes = new Byte[1048576];
+            // Both files are read in 1 MB blocks.
+            Byte[] bytes = new Byte[Constants.MB];
+            Byte[] sourceBytes = new Byte[Constants.MB];
             Int32 bytesReaded;
             using (FileStream file = File.OpenRead(filePath1))
             {
@@ -46,8 +46,8 @@ namespace TALBERO.Base
                 {
                     while (true)
                     {
-                        bytesReaded = file.Read(bytes, 0, 1048576);
-                        sourceFile.Read(sourceBytes, 0, 1048576);
+                        bytesReaded = file.Read(bytes, 0, Constants.MB);
+                        sourceFile.Read(sourceBytes, 0, Constants.MB);
                         // Reaching the end of the first file with no mismatch means equal content,
                         // since the lengths already matched.
                         if (bytesReaded == 0)

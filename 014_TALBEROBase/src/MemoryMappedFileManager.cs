@@ -72,7 +72,7 @@ namespace TALBERO.Base
     /// <summary>
     /// Expanded file size
     /// </summary>
-    static int expandedSize = 1048576;
+    static int expandedSize = Constants.MB;
 
     /// <summary>
     /// Maximum size of memory streams in bytes. It cannot be changed during runtime

@@ -221,7 +221,7 @@ internal class LRFileHeader : LogicalRecord
     /// <summary>
     /// 5 characters, filling maxPhysicalRecordSizeLength exactly.
     /// </summary>
-    private string maxPhysicalRecordSize = 32000.ToString(CultureInfo.InvariantCulture);
+    private string maxPhysicalRecordSize = PHRHeader.MaxSize.ToString(CultureInfo.InvariantCulture);
     private string fileType = "LO";
     private string predFileName = new string(' ', predFileNameSize);
 
@@ -618,7 +618,7 @@ internal class LRInformation : LogicalRecord
         List<InformationComponent> list = new List<InformationComponent>();
         foreach (InformationComponent component in allComponents)
         {
-            if (currentRecordSize + component.Size + 4 + HeaderSize > 32000)
+            if (currentRecordSize + component.Size + PHRHeader.Size + HeaderSize > PHRHeader.MaxSize)
             {
                 splittedComponents.Add(list);
                 list = new List<InformationComponent>();

@@ -239,11 +239,11 @@ namespace TALBERO.Files.LIS
             // Each data spec block takes 40 bytes. The first physical record also carries the
             // parameter blocks and two leading bytes, so at most (31994 - params) / 40 specs fit;
             // with 20 bytes of parameters that is 31974 / 40 = 799.
-            int dataSpecCountOnFirstRecord = Math.Min(DataSpecSet.Count, (31994 - paramCollection.Length) / 40);
+            int dataSpecCountOnFirstRecord = Math.Min(DataSpecSet.Count, (31994 - paramCollection.Length) / DataSpec.Length);
 
             // The two extra bytes are the data record type and the fill byte written by
             // WriteHeader, so they count toward the record length.
-            int lengthFirstRecord = 2 + paramCollection.Length + dataSpecCountOnFirstRecord * 40;// потому что еще два байта получим тип записи данных (0) и остаток
+            int lengthFirstRecord = 2 + paramCollection.Length + dataSpecCountOnFirstRecord * DataSpec.Length;// потому что еще два байта получим тип записи данных (0) и остаток
 
             // The Next flag is set when not every spec fits on the first record, so a reader knows
             // continuation records follow.
@@ -270,7 +270,7 @@ namespace TALBERO.Files.LIS
             {
                 dataSpecCountOnFirstRecord = Math.Min(DataSpecSet.Count - numberOfDataSpec, 799);
 
-                recordHeader = new PHRHeader(dataSpecCountOnFirstRecord * 40);
+                recordHeader = new PHRHeader(dataSpecCountOnFirstRecord * DataSpec.Length);
                 // Every continuation record has Previous set, and Next is set only while specs
                 // remain after it.
                 recordHeader.Previous = true;
@@ -307,7 +307,7 @@ namespace TALBERO.Files.LIS
             // Channels are added to the first record while the length stays under 32000. The first
             // channel that would cross the limit starts a continuation record, so a frame can span
             // several physical records.
-            for (; i < DataSpecSet.Count && recordLength + DataSpecSet[i].Size < 32000; recordLength += DataSpecSet[i].Size, i++)
+            for (; i < DataSpecSet.Count && recordLength + DataSpecSet[i].Size < PHRHeader.MaxSize; recordLength += DataSpecSet[i].Size, i++)
             {
                 ;
             }
@@ -345,7 +345,7 @@ namespace TALBERO.Files.LIS
                 recordLength = 0;
 
                 j = i;
-                for (; i < DataSpecSet.Count && (i == j || recordLength + DataSpecSet[i].Size < 32000); recordLength += DataSpecSet[i].Size, i++)
+                for (; i < DataSpecSet.Count && (i == j || recordLength + DataSpecSet[i].Size < PHRHeader.MaxSize); recordLength += DataSpecSet[i].Size, i++)
                 {
                     ;
                 }
@@ -588,10 +588,10 @@ namespace TALBERO.Files.LIS
             {
                 // Only whole 40-byte blocks are read; a shorter tail is ignored. Specs with Size 0
                 // are skipped, and parsing fails if no spec remains.
-                while (stream.Position + 40 <= stream.Length)
+                while (stream.Position + DataSpec.Length <= stream.Length)
                 {
                     DataSpec dataSpec = new DataSpec();
-                    Byte[] dataSpecSource = new byte[40];
+                    Byte[] dataSpecSource = new byte[DataSpec.Length];
                     if (stream.Read(dataSpecSource, 0, dataSpecSource.Length) != dataSpecSource.Length)
                     {
                         break;

@@ -59,7 +59,7 @@ namespace TALBERO.Saving
 
         // Lines are capped at 100 values. Example: a last dimension of 250 gives lines of 100, 100
         // and 50.
-        long valuesInRow = 100;
+        long valuesInRow = Values.MAXVALUESFORLINE;
         if(max < valuesInRow) valuesInRow = max;
 
         String row = String.Empty;
@@ -94,7 +94,7 @@ namespace TALBERO.Saving
         int[] indexes = irrDimension.CreateIndexes();
         bool cont = (source.LongLength > 0);
         long valueCount = 1;
-        long valuesInRow = 100;
+        long valuesInRow = Values.MAXVALUESFORLINE;
 
         String row = String.Empty;
 

@@ -1308,7 +1308,7 @@ namespace TALBERO.Saving
         public static void CopyValueToStream(StreamReader source, ulong length, ulong pos, Stream dest)
         {
             int         chunk;
-            byte[]      buffer = new byte[1024];
+            byte[]      buffer = new byte[Values.BUFFERSIZE];
             ulong       left = length;
             dest.Position = 0L;
             // The base stream must be moved back from the end of the reader's read-ahead buffer to
@@ -1320,8 +1320,8 @@ namespace TALBERO.Saving
             {
                 while (left > 0UL)
                 {
-                    if (left < 1024UL) chunk = (int)left;
-                    else chunk = 1024;
+                    if (left < Values.BUFFERSIZE) chunk = (int)left;
+                    else chunk = Values.BUFFERSIZE;
                     // The count returned by Read is not checked, and the whole chunk is written to
                     // dest either way.
                     source.BaseStream.Read(buffer, 0, chunk);

@@ -58,7 +58,7 @@ namespace Physics.Units
 	{
 		protected sealed override double GetBase ()
 		{
-			return 2.718281828459045;
+			return Math.E;
 		}
 		
 		protected NaturalUnit () : base ()
