@@ -56,7 +56,7 @@ namespace FEM.IO
         {
             // Every element in this block has the same vertex count, fixed by the shape of the
             // collection passed in.
-            int count2 = (int)elements.Elements.VertexCount;
+            int count2 = elements.Elements.VertexCount;
             string line;
             int number=0;
             int[] indices= null;

@@ -41,7 +41,7 @@ namespace FEM.IO
             int count = elements.Elements.Count;
             // The vertex count fixes how many indices every line holds; the reader expects the
             // same count from the block's shape.
-            int count2 = (int)elements.Elements.VertexCount;
+            int count2 = elements.Elements.VertexCount;
             string sline;
             //Write the results
             for (int c = 0; c < count; c++)

@@ -7,7 +7,7 @@ namespace Physics.Values
         /// <summary>
         /// Planck's constant h, in joule-seconds.
         /// </summary>
-        public static readonly ScalarValue h = new ScalarValue(Units.Units.Joule*(Unit)Units.Units.Second, 6.6260689633e-34);
+        public static readonly ScalarValue h = new ScalarValue(Units.Units.Joule*Units.Units.Second, 6.6260689633e-34);
 
     }
 }

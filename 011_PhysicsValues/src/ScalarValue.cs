@@ -252,13 +252,13 @@ namespace Physics.Values
         public static ScalarValue operator *(ScalarValue x, Unit y)
         {
             // Only the unit changes; the number is kept.
-            ScalarValue _result = new ScalarValue(x.Unit * (Unit)y, x.Value);
+            ScalarValue _result = new ScalarValue(x.Unit * y, x.Value);
             return _result;
         }
 
         public static ScalarValue operator *(Unit x, ScalarValue y)
         {
-            ScalarValue _result = new ScalarValue(x * (Unit)y.Unit, y.Value);
+            ScalarValue _result = new ScalarValue(x * y.Unit, y.Value);
             return _result;
         }
 
@@ -366,7 +366,7 @@ namespace Physics.Values
         {
             ScalarValue v = obj as ScalarValue;
             // This test goes through the null-aware == operator above.
-            if (v == (ScalarValue)null)
+            if (v == null)
             {
                 return false;
             }

@@ -478,7 +478,7 @@ namespace Physics.Values
         public override bool Equals(object obj)
         {
             TensorValue v = obj as TensorValue;
-            if (v == (TensorValue)null)
+            if (v == null)
             {
                 return false;
             }

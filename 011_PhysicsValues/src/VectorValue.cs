@@ -385,7 +385,7 @@ namespace Physics.Values
         public override bool Equals(object obj)
         {
             VectorValue v = obj as VectorValue;
-            if (v == (VectorValue)null)
+            if (v == null)
             {
                 return false;
             }

@@ -241,7 +241,7 @@ namespace TALBERO.Data
                 if (Count <= 1) return new Depth(0);
                 // This is the mean spacing, not a guaranteed uniform step. Example: 100 to 110 m
                 // over 6 points gives 2 m.
-                return ((this.Last() - this.First())/((double)(this.Count - 1)));
+                return ((this.Last() - this.First())/(this.Count - 1));
             }
         }
 

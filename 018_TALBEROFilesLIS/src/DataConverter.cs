@@ -391,7 +391,7 @@ namespace TALBERO.Files.LIS
                 throw new DataConverterException();
             }
 
-            int result = (int)((data[0] << 24) | (data[1] << 16) | (data[2] << 8) | (data[3]));
+            int result = (data[0] << 24) | (data[1] << 16) | (data[2] << 8) | (data[3]);
             return result;
         }
 

@@ -116,7 +116,7 @@ namespace TALBERO.Files.LIS
             }
 
             Byte[] data = reader.ReadBytes(DataSpec.MnemonicsSize);
-            this.Mnemonics = DataConverter.ToString((Byte)65, data);
+            this.Mnemonics = DataConverter.ToString(65, data);
 
             // Skips the 14 bytes between mnemonic and units; every skip here must match the field
             // widths in Write.
@@ -124,13 +124,13 @@ namespace TALBERO.Files.LIS
             stream.Position += offset;
 
             data = reader.ReadBytes(DataSpec.UnitsSize);
-            this.Units = DataConverter.ToString((Byte)65, data);
+            this.Units = DataConverter.ToString(65, data);
 
             offset = 6;
             stream.Position += offset;
 
             data = reader.ReadBytes(DataConverter.DataSize(TALBERO.Files.LIS.PresentationCode.Int16));
-            this.Size = Convert.ToInt16(DataConverter.ToInt((Byte)79, data));
+            this.Size = Convert.ToInt16(DataConverter.ToInt(79, data));
 
             offset = 3;
             stream.Position += offset;

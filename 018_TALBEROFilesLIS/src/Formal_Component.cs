@@ -540,12 +540,12 @@ internal class LRInformation : LogicalRecord
             {
                 if (table != null)
                 {
-                    if ((byte)component.Type == (byte)InformationComponentType.BeginBlock)
+                    if (component.Type == (byte)InformationComponentType.BeginBlock)
                     {
                         table.CreateRow();
                     }
 
-                    if ((byte)component.Type == (byte)InformationComponentType.BeginBlock ||
+                    if (component.Type == (byte)InformationComponentType.BeginBlock ||
                         (byte)component.Type == (byte)InformationComponentType.Parameter)
                     {
                         // Other component types inside a table are left in componentSet.

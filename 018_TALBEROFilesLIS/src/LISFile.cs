@@ -446,7 +446,7 @@ namespace TALBERO.Files.LIS {
 
         internal void ReadNextBlock(Stream stream) {
             // Follows the chain to the block pointed to by NextBlock.
-            stream.Position = (long)this.NextBlock;
+            stream.Position = NextBlock;
             this.Read(stream);
         }
     }

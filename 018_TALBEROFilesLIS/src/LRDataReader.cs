@@ -114,7 +114,7 @@ namespace TALBERO.Files.LIS
             for (Int32 i = 0; i < dataSpec.Count * dataSpec.SampleCount; i++)
             {
                 Byte[] data = reader.ReadBytes(dataSize);
-                Single floatData = DataConverter.ToFloat((Byte)dataSpec.PresentationCode, data);
+                Single floatData = DataConverter.ToFloat(dataSpec.PresentationCode, data);
 
                 // Values equal to the undefined marker become NaN; a NaN marker disables this
                 // check.

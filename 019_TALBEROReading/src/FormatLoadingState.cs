@@ -130,7 +130,7 @@ namespace TALBERO.Reading
         {
             // A file that failed to initialise skips user selection and loading and goes on to the
             // next data file.
-            return  isInitialized? (DataLoadManagerState) new SelectUserDataState(Manager) :  NextDataFile();
+            return  isInitialized? new SelectUserDataState(Manager) :  NextDataFile();
         }
     }
 

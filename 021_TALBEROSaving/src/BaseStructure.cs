@@ -83,8 +83,8 @@ namespace TALBERO.Saving
 
     }
 
-    public ulong TypeCount { get { return types == null ? (ulong)0 : (ulong)types.Count; } }
-    public ulong ItemCount { get { return items == null ? (ulong)0 : (ulong)items.Count; } }
+    public ulong TypeCount { get { return types == null ? 0 : (ulong)types.Count; } }
+    public ulong ItemCount { get { return items == null ? 0 : (ulong)items.Count; } }
 
     public List<TypeDescriptor> Types { get { return types; } }
     public List<BaseObjectDataItem> Items { get { return items; } }

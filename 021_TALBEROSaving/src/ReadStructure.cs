@@ -1126,7 +1126,7 @@ namespace TALBERO.Saving
                 result = true;
             }
 
-            if (id >= (UInt64)int.MaxValue)
+            if (id >= int.MaxValue)
             {
                 return false;
             }
@@ -1147,7 +1147,7 @@ namespace TALBERO.Saving
 
         protected void SetObjectItem(BaseObjectDataItem item)
         {
-            if (item == null || item.ID64 >= (UInt64)int.MaxValue)
+            if (item == null || item.ID64 >= int.MaxValue)
             {
                 return;
             }

@@ -89,7 +89,7 @@ namespace TALBERO.Threading
             // unknown text.
             if (processStatus.Current >= 0)
             {
-                double d = ((double)processStatus.Current / (double)processStatus.MaxValue) * 100.0;
+                double d = (processStatus.Current / (double)processStatus.MaxValue) * 100.0;
                 labelPercent.Content = d.ToString("F1", CultureInfo.CurrentCulture) + "%";
                 // With MaxValue 0 and Current 0 this gives NaN, and the cast yields an undefined
                 // integer.

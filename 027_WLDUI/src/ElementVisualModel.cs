@@ -129,7 +129,7 @@ namespace WLDUI
             {
                 // Geometry is null until the base model has built a GeometryModel3D, so Mesh is
                 // null before that as well.
-                GeometryModel3D g = Geometry as GeometryModel3D;
+                GeometryModel3D g = Geometry;
                 if (g == null)
                 {
                     return null;

@@ -138,7 +138,7 @@ namespace Mathematics.LA
       Data=new double[m,n];
       for(int i=0; i<m; i++)
         for(int j=0; j<n; j++)
-          Data[i,j]=(double)a[i][j];
+          Data[i,j]=a[i][j];
     }
 
 	/// <summary>

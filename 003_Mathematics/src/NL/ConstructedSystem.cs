@@ -9,7 +9,7 @@ public abstract class ConstructedSystem : EquationSystem
 	/// The casts pin the base constructor taking Equation[] and Derivative[]; null is passed for
 	/// both arrays.
 	/// </summary>
-	public ConstructedSystem () : base ((Equation[])null, (Derivative[])null)
+	public ConstructedSystem () : base (null, null)
 	{
 	}
 }

@@ -78,7 +78,7 @@ namespace TALBERO.Base.Algorithms {
             }
             // The result is null only when every element is null or the source is empty; all zeros
             // still give 0.
-            return i > 0 ? (double?)sum : (double?)null;
+            return i > 0 ? sum : null;
         }
 
         /// <summary>

@@ -95,7 +95,7 @@ namespace TALBERO.Base.Algorithms
             double temp;
 
             int ndata = data.Length;
-            double theta = sign * Math.PI / ((int)(ndata >> 1));
+            double theta = sign * Math.PI / (ndata >> 1);
             double ax = -sign * 0.5;
 
             // Uses the twiddle recurrence wpr = -2 sin²(θ/2) and wpi = sin θ. The rotation is
@@ -105,7 +105,7 @@ namespace TALBERO.Base.Algorithms
             double wpi = Math.Sin(theta);
             double wr = 1.0 + wpr;
             double wi = wpi;
-            int mn2 = (int)(ndata >> 2);
+            int mn2 = ndata >> 2;
 
             // Bins 0 and N/4 are not touched here. DoDirect and DoInverse handle bin 0 themselves.
             for (int i = 1; i < mn2; ++i)

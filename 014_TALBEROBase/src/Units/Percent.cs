@@ -18,7 +18,7 @@ namespace TALBERO.Base.Units
     public static double FromProportion(int part, int whole)
     {
       // Converts to double first, so 1 of 3 gives 33.33 rather than 0 from integer division.
-      return FromProportion((double)part, (double)whole);
+      return FromProportion(part, (double)whole);
     }
 
     public static double FromProportion(double proportion)
@@ -33,7 +33,7 @@ namespace TALBERO.Base.Units
 
     public static double FromProportionLimited(int part, int whole)
     {
-      return FromProportionLimited((double)part, (double)whole);
+      return FromProportionLimited(part, (double)whole);
     }
 
     public static double FromProportionLimited(double proportion)

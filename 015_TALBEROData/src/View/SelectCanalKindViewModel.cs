@@ -74,7 +74,7 @@ namespace TALBERO.Data.View
                 // Cleared first so the setter fires even when the same view model is chosen again.
                 this.CanalKind = null;
                 // A clone is stored so edits in the view model do not change the caller's kind.
-                kindViewModel.CanalKind = kind.Clone() as Canal2DKind;
+                kindViewModel.CanalKind = kind.Clone();
                 this.CanalKind = kindViewModel;
         }
 

@@ -206,7 +206,7 @@ namespace TALBERO.Files.DLIS.Core
         {
             // The year is stored as an offset from 1900 in one byte, so only 1900..2155 survive.
             // For example, 2015 gives 115, and March with zone 2 gives 0x23.
-            byte[] bytes = { Types.Int32ToBytes(Y - 1900)[0], (byte)((TZ << 4) + M), (byte)D, (byte)H, (byte)MH, (byte)S, (byte)(MS >> 8), (byte)MS };
+            byte[] bytes = { Types.Int32ToBytes(Y - 1900)[0], (byte)((TZ << 4) + M), D, H, MH, S, (byte)(MS >> 8), (byte)MS };
             return bytes;
         }
 

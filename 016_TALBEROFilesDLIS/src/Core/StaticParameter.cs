@@ -116,7 +116,7 @@ namespace TALBERO.Files.DLIS.Core
         public StaticParameter(string nameParameter, object valueParameter, string unitsParameter, string description)
         {
             // Name built with origin 10 and copy number 0.
-            objname = new OBNAME(10, (byte)0, nameParameter);
+            objname = new OBNAME(10, 0, nameParameter);
             longname = description;
             VALUE temp = new VALUE();
             temp.SetValue(valueParameter);

@@ -329,7 +329,7 @@ namespace TALBERO.Files.DLIS.Import
         private void ChangeProcentStatus(long AddLength)
         {
             this._LoadedStepCount += AddLength;
-            int procent = GetProcent((double)_LoadedStepCount, (double)_MaxStepCount);
+            int procent = GetProcent(_LoadedStepCount, _MaxStepCount);
             this.parent.IncrementStatus(procent - this.CurrentProcent);
             this.CurrentProcent = procent;
         }

@@ -418,7 +418,7 @@ namespace TALBERO.Files.LIS.Export {
             using (LRInformation logicalRecord = new LRInformation(LogicalRecord.LRHeaderType.InformationWell)) {
                 InformationTable consTable = new InformationTable() { Header = cons };
                 foreach (LisWaveSignalMnemonics wsParam in waveSignalMnemonics) {
-                    WaveSignal ws = ((Channel) wsParam.Canal).Kind as WaveSignal;
+                    WaveSignal ws = wsParam.Canal.Kind as WaveSignal;
                     consTable.CreateRow();
                     // Each wave channel adds two rows, sample then delay, both in microseconds,
                     // and the value is written with the invariant culture.

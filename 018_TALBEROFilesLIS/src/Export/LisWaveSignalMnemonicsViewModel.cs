@@ -25,8 +25,8 @@ namespace TALBERO.Files.LIS.Export
         {
             get
             {
-                String name = ((TALBERO.Data.Channel)this.waveSignalMnemonics.Canal).Name;
-                TALBERO.Data.WellLog observation = TALBERO.Data.DataQuery.GetObservation((TALBERO.Data.Channel)this.waveSignalMnemonics.Canal);
+                String name = waveSignalMnemonics.Canal.Name;
+                TALBERO.Data.WellLog observation = TALBERO.Data.DataQuery.GetObservation(waveSignalMnemonics.Canal);
                 if (observation != null)
                 {
                     name += " (" + observation.Name + ")";

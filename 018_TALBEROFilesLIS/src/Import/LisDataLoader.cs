@@ -34,7 +34,7 @@ namespace TALBERO.Files.LIS.Import
 
 		internal static DataFile CreateDataFile(string filePath)
 		{
-			return new LISFile(filePath) as DataFile;
+			return new LISFile(filePath);
 		}
 
 		/// <summary>

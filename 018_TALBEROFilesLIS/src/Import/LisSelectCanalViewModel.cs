@@ -266,7 +266,7 @@ namespace TALBERO.Files.LIS.Import
             get
             {
                 // Selecting a depth channel is enabled only when DepthOneOnRecord is false.
-                return !(bool)dataSpecification.DepthOneOnRecord;
+                return !dataSpecification.DepthOneOnRecord;
             }
         }
     }

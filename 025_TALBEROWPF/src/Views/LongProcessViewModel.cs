@@ -240,7 +240,7 @@ namespace TALBERO.WPF.Views
             {
                // Projects from the elapsed time. For example, 30 s elapsed at 25 % gives
                // 30000*100/25 - 30000 = 90000 ms, which is 90 s.
-               return new TimeSpan(0, 0, 0, Convert.ToInt32((((Runtime.TotalMilliseconds * 100) / (double)Progress) - Runtime.TotalMilliseconds) / 1000));
+               return new TimeSpan(0, 0, 0, Convert.ToInt32((((Runtime.TotalMilliseconds * 100) / Progress) - Runtime.TotalMilliseconds) / 1000));
             }
             else
             {

@@ -428,7 +428,7 @@ namespace TALBERO.Files.DLIS.Core.Input
                             Component_ATTRIBUTE attr = new Component_ATTRIBUTE(LR.TEMPLATE[attrcount]);
                             O.Attributes.Add(attr);
                         }
-                        else if (component.Descriptor.role == Role.ATTRIB || (byte)component.Descriptor.role == 0)
+                        else if (component.Descriptor.role == Role.ATTRIB || component.Descriptor.role == 0)
                         {
                             Component_ATTRIBUTE attr = new Component_ATTRIBUTE(component);
                             O.Attributes.Add(attr);

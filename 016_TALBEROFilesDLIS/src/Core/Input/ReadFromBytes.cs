@@ -676,7 +676,7 @@ namespace TALBERO.Files.DLIS.Core.Input
                 Byte byte3 = this.body[position + 3];
                 position = position + 4;
                 // Big-endian 32-bit value in two's complement.
-                return unchecked((int)((byte0 << 24) + (byte1 << 16) + (byte2 << 8) + byte3));
+                return unchecked((byte0 << 24) + (byte1 << 16) + (byte2 << 8) + byte3);
             }
             else return 0;
         }

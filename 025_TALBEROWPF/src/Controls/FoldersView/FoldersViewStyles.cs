@@ -26,7 +26,7 @@ namespace TALBERO.WPF.Controls.FoldersView
                 {
                     EndPoint = new Point(0, 1),
                     StartPoint = new Point(0, 0),
-                    GradientStops = (GradientStopCollection)GS
+                    GradientStops = GS
                 };
                 // Blue vertical gradient shown for the selected item while the control has focus.
                 Theme.Add(SystemColors.HighlightBrushKey, selectedBrush);
@@ -38,7 +38,7 @@ namespace TALBERO.WPF.Controls.FoldersView
                 {
                     EndPoint = new Point(0, 1),
                     StartPoint = new Point(0, 0),
-                    GradientStops = (GradientStopCollection)otherGS
+                    GradientStops = otherGS
                 };
                 // Grey gradient that replaces the highlight once the selection loses focus.
                 Theme.Add(SystemColors.ControlBrushKey, notFocusedBrush);
