@@ -397,8 +397,8 @@ namespace TALBERO.Files.DLIS.Core.Output
             foreach (CHANNL chan in Chanels)
             {
 
-                // The written object name always uses copy 0, so the copy numbers set above are
-                // not reflected here.
+                // chan.Name already ends with the copy number set above (OBNAME.Name appends it),
+                // so the name is written with copy 0, as the frame refers to its channels.
                 var obname = new OBNAME(DefaultOrigin, 0, chan.Name);
                 lcomponent.Add(Component.OBJECT_N(obname));
 
