@@ -421,8 +421,7 @@ namespace TALBERO.Data
             {
                 // A Range is converted through its text form, so it must format as "top-bottom" to
                 // be accepted.
-                Range range = (Range)value;
-                depthIntervalStr = range.Start.ToString(culture) + " - " + range.End.ToString(culture);
+                depthIntervalStr = ((Range)value).ToString(culture);
             }
             if (value is string)
             {

@@ -178,7 +178,17 @@ namespace TALBERO.Base.Structures
         /// <returns>String representation.</returns>
         public override string ToString()
         {
-            return start.ToString(CultureInfo.CurrentCulture) + " - " + end.ToString(CultureInfo.CurrentCulture);
+            return ToString(CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// SubRange to string representation in the given culture.
+        /// </summary>
+        /// <param name="provider">Culture of the numbers.</param>
+        /// <returns>String representation.</returns>
+        public string ToString(IFormatProvider provider)
+        {
+            return start.ToString(provider) + " - " + end.ToString(provider);
         }
 
 
@@ -235,8 +245,7 @@ namespace TALBERO.Base.Structures
         {
             // The value must be a boxed Range, or the unboxing cast throws. The output uses the
             // binding culture and the " - " separator.
-            Range range = (Range)value;
-            return range.Start.ToString(culture) + " - " + range.End.ToString(culture);
+            return ((Range)value).ToString(culture);
         }
         
 

@@ -28,7 +28,7 @@ namespace TALBERO.Base.Structures
             // An undefined range shows as empty text, which ConvertBack and Validate turn back
             // into null.
             if (!res.HasValue) return string.Empty;
-            return res.Value.Start.ToString(culture) + " - " + res.Value.End.ToString(culture);
+            return res.Value.ToString(culture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
