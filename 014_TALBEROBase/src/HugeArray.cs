@@ -220,23 +220,19 @@ namespace TALBERO.Base
             if (MemoryMappedFileManager.IsClosed(file))
                 file = MemoryMappedFileManager.Reopen(file);
 
-            // The whole append holds the lock, so two Add calls can't write at the same offset.
+            //  The lock protects access to the Stream's seek pointer.
+            //  This prevents a thread from initiating a seek operation
+            //  in the middle of another thread's seek+read/write operation.
+            //  It holds for the whole append, so two Add calls can't write at the same offset.
             lock (lockObject)
             {
                 file = MemoryMappedFileManager.ExpandFile(file, this.count * elementSize + count);
 
                 while (count > 0)
                 {
-                    int countToBeWritten = 0;
-                    //  The lock protects access to the Stream's seek pointer.
-                    //  This prevents a thread from initiating a seek operation
-                    //  in the middle of another thread's seek+read/write operation.
-                    lock (lockObject)
-                    {
-                        MemoryMappedViewStream stream = MemoryMappedFileManager.GetStream(file, this.count * elementSize + bufferIndex);
-                        countToBeWritten = Math.Min(count, (int)(stream.Length - stream.Position));
-                        stream.Write(buffer, bufferIndex, countToBeWritten);
-                    }
+                    MemoryMappedViewStream stream = MemoryMappedFileManager.GetStream(file, this.count * elementSize + bufferIndex);
+                    int countToBeWritten = Math.Min(count, (int)(stream.Length - stream.Position));
+                    stream.Write(buffer, bufferIndex, countToBeWritten);
                     bufferIndex += countToBeWritten;
                     count -= countToBeWritten;
                 }
