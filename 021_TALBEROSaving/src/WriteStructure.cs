@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 using TALBERO.Saving.Wrappers;
 
@@ -13,18 +12,9 @@ public class WriteStructure : BaseStructure {
 	// Protected
 	protected Dictionary<object, ObjectDataItem> references;
 
-	private sealed class ReferenceComparer : IEqualityComparer<object> {
-		bool IEqualityComparer<object>.Equals(object x, object y) {
-			return object.ReferenceEquals(x, y);
-		}
-		int IEqualityComparer<object>.GetHashCode(object obj) {
-			return RuntimeHelpers.GetHashCode(obj);
-		}
-	}
-
 	protected override void ClearStructure() {
 		base.ClearStructure();
-		this.references = new Dictionary<object, ObjectDataItem>(new ReferenceComparer());				
+		this.references = new Dictionary<object, ObjectDataItem>(ReferenceEqualityComparer.Instance);				
 	}
 
 	protected ObjectDataItem FindReference(object value) {
