@@ -465,14 +465,7 @@ namespace TALBERO.Saving
         }
         else
         {
-          for (int jj = 1; jj < length; jj++)
-          {
-            IrregularArrayDimension dim = dimensions[jj];
-            if (dim != null)
-            {
-              return -1;
-            }
-          }
+          // A null first child makes the array irregular, whatever the others hold.
           return -1;
         }
       }
