@@ -35,12 +35,9 @@ namespace Tests
 
     public class SavingTests
     {
-        [Fact]
-        public void FileSerializerRoundTrip()
+        /// <summary>Writes the object to a temporary file and reads it back through FileSerializer.</summary>
+        static FileSerializer SaveAndRead(object root)
         {
-            SavedNode leaf = new SavedNode { Name = "leaf", Values = new double[] { 0.5 } };
-            SavedNode root = new SavedNode { Name = "root, \"quoted\"", Values = new double[] { 1, 2.5, -3 }, Shared = leaf };
-            root.Children.Add(leaf);
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             VersionAttributes v = new VersionAttributes("1");
             FileSerializer writer = new FileSerializer(root, v, path);
@@ -51,6 +48,16 @@ namespace Tests
             Assert.True(reader.PrepareDeserialization());
             Assert.True(reader.Deserialize());
             File.Delete(path);
+            return reader;
+        }
+
+        [Fact]
+        public void FileSerializerRoundTrip()
+        {
+            SavedNode leaf = new SavedNode { Name = "leaf", Values = new double[] { 0.5 } };
+            SavedNode root = new SavedNode { Name = "root, \"quoted\"", Values = new double[] { 1, 2.5, -3 }, Shared = leaf };
+            root.Children.Add(leaf);
+            FileSerializer reader = SaveAndRead(root);
             SavedNode read = (SavedNode)reader.Root;
             Assert.Equal(root.Name, read.Name);
             Assert.Equal(root.Values, read.Values);
@@ -70,16 +77,7 @@ namespace Tests
                 A = new SavedEqualBox { X = 5 },
                 B = new SavedEqualBox { X = 5 }
             };
-            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            VersionAttributes v = new VersionAttributes("1");
-            FileSerializer writer = new FileSerializer(root, v, path);
-            Assert.True(writer.PrepareSerialization());
-            Assert.True(writer.Serialize());
-
-            FileSerializer reader = new FileSerializer(v, path);
-            Assert.True(reader.PrepareDeserialization());
-            Assert.True(reader.Deserialize());
-            File.Delete(path);
+            FileSerializer reader = SaveAndRead(root);
             SavedArrays read = (SavedArrays)reader.Root;
             Assert.Equal(root.Equal, read.Equal);
             Assert.Equal(root.Deep, read.Deep);
