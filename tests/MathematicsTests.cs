@@ -14,6 +14,10 @@ namespace Tests
             double[] x;
             Assert.True(LES.GaussPartialPivoting(a, new double[] { 8, -11, -3 }, out x));
             Assert.Equal(new double[] { 2, 3, -1 }, Array.ConvertAll(x, v => Math.Round(v, 9)));
+            // Every diagonal entry is zero: the pivot is found below it in the column.
+            double[][] swap = { new double[] { 0, 1 }, new double[] { 1, 0 } };
+            Assert.True(LES.GaussPartialPivoting(swap, new double[] { 2, 3 }, out x));
+            Assert.Equal(new double[] { 3, 2 }, x);
         }
 
         [Fact]

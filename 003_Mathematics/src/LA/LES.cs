@@ -214,18 +214,18 @@ namespace Mathematics.LA
 			{
 				j = i - 1;
 
-				// Takes the largest-magnitude diagonal entry among rows j..max and moves it to (j,
-				// j). Both row k and column k are swapped with j.
+				// Takes the largest-magnitude entry of column j among rows j..max and moves it to
+				// (j, j) by swapping row k with row j. Only rows move, so ni keeps its order.
 				m = Math.Abs(M[j][j]);
 				k = j;
 				for (h = j + 1; h <= max; h++)
-					if (Math.Abs(M[h][h]) > m)
+					if (Math.Abs(M[h][j]) > m)
 					{
-						m = Math.Abs(M[h][h]);
+						m = Math.Abs(M[h][j]);
 						k = h;
 					}
 
-				if (k < 0 || M[k][k] == 0e0)
+				if (k < 0 || M[k][j] == 0e0)
 					throw new EZeroElement(j);
 
 				#region Replacing the row with the row containing the main array element
@@ -239,18 +239,6 @@ namespace Mathematics.LA
 					m = A[j];
 					A[j] = A[k];
 					A[k] = m;
-
-					// The column swap reorders the unknowns, so ni is swapped in step with it.
-					for (h = 0; h <= max; h++)
-					{
-						m = M[h][j];
-						M[h][j] = M[h][k];
-						M[h][k] = m;
-					}
-
-					h = ni[j];
-					ni[j] = ni[k];
-					ni[k] = h;
 				}
 
 				#endregion
