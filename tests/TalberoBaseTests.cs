@@ -58,6 +58,12 @@ namespace Tests
         }
 
         [Fact]
+        public void DispersionLeavesOutNaN()
+        {
+            Assert.Equal(1, Arrays.Dispersion(new double[] { 1, double.NaN, 3 }), 12);
+        }
+
+        [Fact]
         public void HugeArrayWithoutFileDisposes()
         {
             HugeArrayInt array = new HugeArrayInt(true);

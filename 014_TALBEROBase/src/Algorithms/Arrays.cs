@@ -29,9 +29,8 @@ namespace TALBERO.Base.Algorithms
 
             double result = double.NaN;
 
-            // Average does not skip NaN, so a single NaN makes the mean NaN and the result stays
-            // NaN. An empty sequence throws in Average.
-            double mean = source.Average();
+            // NaN values are left out of the mean as well; a sequence with no other value gives NaN.
+            double mean = source.Where(value => !double.IsNaN(value)).DefaultIfEmpty(double.NaN).Average();
             double summInNaN = 0;
 
             if (!double.IsNaN(mean))
