@@ -16,6 +16,7 @@ using TALBERO.Reading;
 using TALBERO.Tmpl.Templates;
 using TALBERO.Tmpl.Templates.Parameters;
 using TALBERO.Writing;
+using TALBERO.Writing.ParametersExport;
 using Xunit;
 
 namespace Tests
@@ -132,6 +133,38 @@ namespace Tests
             Assert.IsType<WaveSignal>(wave.Kind);
             Assert.Equal(3, wave.SampleCount);
             Assert.Equal(new double[] { 20, 21, 22 }, wave.GetSamples(2));
+        }
+
+        /// <summary>
+        /// The template page's table tabs: a table added after a deletion, then a rename to a
+        /// name another table has.
+        /// </summary>
+        [Fact]
+        public void UserTablesGetFreeNamesAndKeepTheirRows()
+        {
+            GlobalData.Instance.Clear();
+            WellLog log = BuildLog(2);
+            log.Parameters.Add(new Parameter<object>("WELL", "W-1"));
+            GlobalData.Instance.AddObservation(log);
+            ExportLisWizardModel wizard = new ExportLisWizardModel(new ExportLis());
+            ((SelectExportDataPageViewModel)wizard.CurrentPage).ObservationCollectionViewModel.SelectAllCommand.Execute();
+            while (!(wizard.CurrentPage is LisTemplatePageViewModel))
+                wizard.NextCommand.Execute();
+            LisTemplatePageViewModel page = (LisTemplatePageViewModel)wizard.CurrentPage;
+            page.CurrentTableIndex = 1;
+            page.CurrentTableIndex = 2;
+            page.DelTable(page.Tables[1]);
+            page.CurrentTableIndex = 0;
+            page.CurrentTableIndex = 2;
+            Assert.Equal(3, page.Tables.Select(t => t.TableName).Where(name => name != null).Distinct().Count());
+
+            ParameterViewModel well = page.Parameters.Single();
+            well.Table = page.Tables[2].TableName;
+            well.IsChecked = true;
+            page.Tables[2].TableName = page.Tables[1].TableName;
+            Assert.Same(well, page.Tables[2].Rows.Single());
+            Assert.Empty(page.Tables[1].Rows);
+            GlobalData.Instance.Clear();
         }
 
         [Fact]

@@ -123,7 +123,12 @@ namespace TALBERO.Files.LIS.Export
                     // add new table
                     if (value == Tables.Count)
                     {
-                        string tmp = LISResources.NewTable + (Tables.Count + 1).ToString(CultureInfo.CurrentCulture);
+                        // After a deletion the next number can be taken already, so it is raised
+                        // until the name is free.
+                        int number = Tables.Count + 1;
+                        string tmp = LISResources.NewTable + number.ToString(CultureInfo.CurrentCulture);
+                        while (!CheckName(tmp))
+                            tmp = LISResources.NewTable + (++number).ToString(CultureInfo.CurrentCulture);
                         AddTable(tmp);
                         // currentTableIndex still points at the old table here; it moves to the
                         // new table on the next line.
@@ -402,8 +407,8 @@ namespace TALBERO.Files.LIS.Export
         }
 
         /// <summary>
-        /// Renaming moves the rows to the new name before the uniqueness check; if the name is
-        /// taken the rows follow it while TableName stays unchanged.
+        /// Renaming moves the rows to the new name; a name that is taken is refused and the rows
+        /// stay.
         /// </summary>
         public string TableName
         {
@@ -419,7 +424,7 @@ namespace TALBERO.Files.LIS.Export
                     }
                     else
                     {
-                        if (AllParameters != null)
+                        if (AllParameters != null && Parent.CheckName(value))
                         {
                             var rows = Rows;
                             foreach (var parameter in rows)
