@@ -291,8 +291,8 @@ namespace TALBERO.WPF.Controls.FoldersView
 
         /// <summary>
         /// Runs "net view" for one computer and returns the first word of each line after the
-        /// dashed separator. Quotes are stripped from the name so it stays a single quoted
-        /// argument.
+        /// dashed separator, up to the closing status line. Quotes are stripped from the name so
+        /// it stays a single quoted argument.
         /// </summary>
         internal static List<string> GetShareFolders(string computerName)
         {
@@ -320,7 +320,8 @@ namespace TALBERO.WPF.Controls.FoldersView
                     return result;
                 }
 
-                string[] lines = output.Split(new char[] { '\n' });
+                // The last line left after trimming is the command's status sentence, not a share.
+                string[] lines = output.TrimEnd().Split(new char[] { '\n' });
                 int index = 0;
                 for (; index < lines.Count(); index++)
                 {
@@ -335,7 +336,7 @@ namespace TALBERO.WPF.Controls.FoldersView
                     Environment.CurrentDirectory = oldDir;
                     return result;
                 }
-                for (int j = index; j < lines.Count(); j++)
+                for (int j = index; j < lines.Count() - 1; j++)
                 {
                     start = 0;
                     last = lines[j].IndexOf(' ', start);
