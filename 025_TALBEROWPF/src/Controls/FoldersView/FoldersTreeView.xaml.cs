@@ -161,6 +161,8 @@ namespace TALBERO.WPF.Controls.FoldersView
                }
             }
             arr.Reverse();
+            // The root's name is \\server\share; the share node is shown by its name alone.
+            arr[0] = Path.GetFileName(arr[0].TrimEnd('\\'));
             // The tree is rebuilt so the walk always starts from freshly built nodes.
             this.Init();
             FolderItem item = null;
