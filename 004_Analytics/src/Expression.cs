@@ -78,9 +78,9 @@ namespace Analytics
             {
                 // Whitespace-only text is not caught by the check above and reaches the parser.
                 expression = BaseExpression.Build(data);
-                // Only the tree is simplified here. The text field still holds the caller's
-                // original string and is not rebuilt from the simplified tree.
+                // The text is rebuilt from the simplified tree, as for results built by operators.
                 SimplifyExpression();
+                UpdateData();
             }
         }
 
