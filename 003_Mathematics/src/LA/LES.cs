@@ -214,31 +214,35 @@ namespace Mathematics.LA
 			{
 				j = i - 1;
 
-				// Takes the largest-magnitude entry of column j among rows j..max and moves it to
-				// (j, j) by swapping row k with row j. Only rows move, so ni keeps its order.
+				// Takes the largest-magnitude entry of row j among columns j..max and moves it to
+				// (j, j) by swapping column k with column j.
 				m = Math.Abs(M[j][j]);
 				k = j;
 				for (h = j + 1; h <= max; h++)
-					if (Math.Abs(M[h][j]) > m)
+					if (Math.Abs(M[j][h]) > m)
 					{
-						m = Math.Abs(M[h][j]);
+						m = Math.Abs(M[j][h]);
 						k = h;
 					}
 
-				if (k < 0 || M[k][j] == 0e0)
+				if (k < 0 || M[j][k] == 0e0)
 					throw new EZeroElement(j);
 
-				#region Replacing the row with the row containing the main array element
+				#region Replacing the column with the column containing the main array element
 
 				if (k != j)
 				{
-					var t1 = M[j];
-					M[j] = M[k];
-					M[k] = t1;
+					// The column swap reorders the unknowns, so ni is swapped in step with it.
+					for (h = 0; h <= max; h++)
+					{
+						m = M[h][j];
+						M[h][j] = M[h][k];
+						M[h][k] = m;
+					}
 
-					m = A[j];
-					A[j] = A[k];
-					A[k] = m;
+					h = ni[j];
+					ni[j] = ni[k];
+					ni[k] = h;
 				}
 
 				#endregion
