@@ -125,10 +125,11 @@ namespace TALBERO.Files.LIS.Export
                     {
                         // After a deletion the next number can be taken already, so it is raised
                         // until the name is free.
-                        int number = Tables.Count + 1;
-                        string tmp = LISResources.NewTable + number.ToString(CultureInfo.CurrentCulture);
-                        while (!CheckName(tmp))
+                        int number = Tables.Count;
+                        string tmp;
+                        do
                             tmp = LISResources.NewTable + (++number).ToString(CultureInfo.CurrentCulture);
+                        while (!CheckName(tmp));
                         AddTable(tmp);
                         // currentTableIndex still points at the old table here; it moves to the
                         // new table on the next line.
@@ -422,9 +423,9 @@ namespace TALBERO.Files.LIS.Export
                     {
                         tableName = value;
                     }
-                    else
+                    else if (Parent.CheckName(value))
                     {
-                        if (AllParameters != null && Parent.CheckName(value))
+                        if (AllParameters != null)
                         {
                             var rows = Rows;
                             foreach (var parameter in rows)
@@ -433,10 +434,7 @@ namespace TALBERO.Files.LIS.Export
                             }
                         }
 
-                        if (Parent.CheckName(value))
-                        {
-                            tableName = value;
-                        }
+                        tableName = value;
                     }
 
                     // Raised even when the rename was refused, so bindings re-read the old name.
